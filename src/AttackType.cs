@@ -1,0 +1,6 @@
+public enum AttackType
+{
+    Short,
+    Middle,
+    Long,
+}

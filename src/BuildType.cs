@@ -1,0 +1,4 @@
+public enum BuildType {
+    google,
+    onstore
+}

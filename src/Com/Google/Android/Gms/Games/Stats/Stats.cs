@@ -1,0 +1,8 @@
+using Com.Google.Android.Gms.Common.Api;
+using GooglePlayGames.OurUtils;
+
+namespace Com.Google.Android.Gms.Games.Stats {
+    public interface Stats {
+        PendingResult<Stats_LoadPlayerStatsResultObject> loadPlayerStats(GoogleApiClient arg_GoogleApiClient_1, bool arg_bool_2);
+    }
+}

@@ -1,0 +1,29 @@
+public enum CommonSKill
+{
+    AkalliAttack,
+    AnibiaAttack2, 
+    Arrow, 
+    Arrow2,
+    Attack1,
+    Attack2,
+    CanenAttack1, 
+    CanenAttack2, 
+    Damage, 
+    Death,
+    DragonFireBall1, 
+    DragonFireBall2, 
+    JinixAttack1, 
+    JinixAttack2,
+    JinixAttack2_1, 
+    LuluMagicBall, 
+    MagicBall, 
+    MundoKnife, 
+    NamiAttack,
+    PanteonAttack2, 
+    BrokenAttack,
+    SwingAttack, 
+    BaronSkill,
+    KaillAttack2,
+    GalioAttack2
+   
+}

@@ -1,0 +1,10 @@
+public enum FeverID
+{
+    Heal,
+    Shield,
+    Fire,
+    Lighting,
+    Sword,
+    Bright,
+    Boomb
+}

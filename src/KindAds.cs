@@ -1,0 +1,1 @@
+public enum KindAds { StageClear, HealAds, ShieldAds, GoldAds }

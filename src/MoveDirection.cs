@@ -1,0 +1,7 @@
+public enum MoveDirection
+{
+    Left,
+    Right,
+    Up,
+    Down
+}

@@ -1,0 +1,1 @@
+public enum PhoneLanguage { English, Korea, Chinese, Japen };

@@ -1,0 +1,5 @@
+public enum SelectAttack
+{
+    Attack1,
+    Attack2
+}

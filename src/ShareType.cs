@@ -1,0 +1,8 @@
+using UnityEngine;
+
+public enum ShareType {
+    Native,
+    Facebook,
+    Twitter,
+    Whatsapp
+}

@@ -1,0 +1,1 @@
+public enum SpawnDir { Left, Right }

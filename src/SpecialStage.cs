@@ -1,0 +1,6 @@
+public enum SpecialStage
+{
+    Non,
+    Item,
+    Boss
+}

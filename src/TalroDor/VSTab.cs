@@ -1,0 +1,6 @@
+namespace TalroDor{
+	public enum VSTab {
+		Welcome,
+		ShareSettings
+	}
+}
