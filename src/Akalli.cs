@@ -115,7 +115,7 @@ public class Akalli : Monster
 
         // The throw origin is mirrored on x to match the facing side, while y and the negative z
         // stay the same.
-        if (spawnDir == Direction.Right)
+        if (spawnDir == SpawnDir.Left)
         {
             SingletonBase<DataManager>.Instance.skillManager.ShootSkill(CommonSKill.AkalliAttack, this, new Vector3(x, y, -z), mThrowSpeed, speed, imageScale, effectScaleSize);
         }

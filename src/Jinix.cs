@@ -135,7 +135,7 @@ public class Jinix : Monster {
 
 		// The X offset is mirrored so the projectile leaves on the side the monster faces; Y and Z
 		// stay the same.
-		if (spawnDir == EnemySpawnDir.RightToLeft) {
+		if (spawnDir == SpawnDir.Left) {
 			DataManager.Instance.skillManager.ShootSkill (CommonSKill.JinixAttack1, this, new Vector3(fDirX, fDirY, -fDirZ), mThrowSpeed, fRotateSpeed, fScalePower, fBallScale);
 		} else {
 			DataManager.Instance.skillManager.ShootSkill (CommonSKill.JinixAttack1, this, new Vector3(-fDirX, fDirY, -fDirZ), mThrowSpeed, fRotateSpeed, fScalePower, fBallScale);
@@ -152,7 +152,7 @@ public class Jinix : Monster {
 		float fScalePower = 1.0f;
 		float fBallScale = 1.0f;
 
-		if (spawnDir == EnemySpawnDir.RightToLeft) {
+		if (spawnDir == SpawnDir.Left) {
 			DataManager.Instance.skillManager.ShootSkill (CommonSKill.JinixAttack2_1, this, new Vector3(fDirX, fDirY, -fDirZ), mThrowSpeed, fRotateSpeed, fScalePower, fBallScale);
 		} else {
 			DataManager.Instance.skillManager.ShootSkill (CommonSKill.JinixAttack2_1, this, new Vector3(-fDirX, fDirY, -fDirZ), mThrowSpeed, fRotateSpeed, fScalePower, fBallScale);

@@ -113,7 +113,7 @@ public class Katarina : Monster {
 		float fDirY = 1.0f;
 		float fDirZ = 0.9f;
 
-		if (spawnDir == EnemySpawnDir.RightToLeft) {
+		if (spawnDir == SpawnDir.Left) {
 			DataManager.Instance.skillManager.ActiveCommonSKillEffect (CommonSKill.Attack2, transform, new Vector3 (0.1f, 0.5f, -0.01f), fDirX, fDirY, fDirZ);
 		} else {
 			DataManager.Instance.skillManager.ActiveCommonSKillEffect (CommonSKill.Attack2, transform, new Vector3 (-0.1f, 0.5f, -0.01f), fDirX, fDirY, fDirZ);

@@ -129,7 +129,7 @@ public class KorKi : Monster {
 		float fScalePower = 1.0f;
 		float fBallScale = 1.0f;
 
-		if (spawnDir == EnemySpawnDir.RightToLeft) {
+		if (spawnDir == SpawnDir.Left) {
 			DataManager.Instance.skillManager.ShootSkill (CommonSKill.JinixAttack1, this, new Vector3(fDirX, fDirY, -fDirZ), mThrowSpeed, fRotateSpeed, fScalePower, fBallScale);
 		} else {
 			DataManager.Instance.skillManager.ShootSkill (CommonSKill.JinixAttack1, this, new Vector3(-fDirX, fDirY, -fDirZ), mThrowSpeed, fRotateSpeed, fScalePower, fBallScale);
@@ -146,7 +146,7 @@ public class KorKi : Monster {
 		float fScalePower = 1.0f;
 		float fBallScale = 1.0f;
 
-		if (spawnDir == EnemySpawnDir.RightToLeft) {
+		if (spawnDir == SpawnDir.Left) {
 			DataManager.Instance.skillManager.ShootSkill (CommonSKill.JinixAttack2_1, this, new Vector3(fDirX, fDirY, -fDirZ), mThrowSpeed, fRotateSpeed, fScalePower, fBallScale);
 		} else {
 			DataManager.Instance.skillManager.ShootSkill (CommonSKill.JinixAttack2_1, this, new Vector3(-fDirX, fDirY, -fDirZ), mThrowSpeed, fRotateSpeed, fScalePower, fBallScale);

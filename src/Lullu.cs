@@ -48,7 +48,7 @@ public class Lullu : Monster {
 		float fBallScale = 1.0f;
 
 		// Mirror X so the ball goes toward the side the monster is facing.
-		if (spawnDir == EnemySpawnDir.RightToLeft) {
+		if (spawnDir == SpawnDir.Left) {
 			DataManager.Instance.skillManager.ShootSkill (CommonSKill.LuluMagicBall, this, new Vector3(fDirX, fDirY, -fDirZ), mThrowSpeed, fRotateSpeed, fScalePower, fBallScale);
 		} else {
 			DataManager.Instance.skillManager.ShootSkill (CommonSKill.LuluMagicBall, this, new Vector3(-fDirX, fDirY, -fDirZ), mThrowSpeed, fRotateSpeed, fScalePower, fBallScale);
@@ -66,7 +66,7 @@ public class Lullu : Monster {
 		float fScalePower = 1.5f;
 		float fBallScale = 1.0f;
 
-		if (spawnDir == EnemySpawnDir.RightToLeft) {
+		if (spawnDir == SpawnDir.Left) {
 			DataManager.Instance.skillManager.ShootSkill (CommonSKill.LuluMagicBall, this, new Vector3(fDirX, fDirY, -fDirZ), mThrowSpeed, fRotateSpeed, fScalePower, fBallScale);
 		} else {
 			DataManager.Instance.skillManager.ShootSkill (CommonSKill.LuluMagicBall, this, new Vector3(-fDirX, fDirY, -fDirZ), mThrowSpeed, fRotateSpeed, fScalePower, fBallScale);

@@ -62,7 +62,7 @@ public class Minion1 : Monster {
 		float fDirY = 1.0f;
 		float fDirZ = 0.9f;
 
-		if (spawnDir == EnemySpawnDir.RightToLeft) {
+		if (spawnDir == SpawnDir.Left) {
 			DataManager.Instance.skillManager.ActiveCommonSKillEffect (CommonSKill.Attack1, transform, new Vector3 (0.1f, 0.4f, -0.01f), fDirX, fDirY, fDirZ);
 		} else {
 			DataManager.Instance.skillManager.ActiveCommonSKillEffect (CommonSKill.Attack1, transform, new Vector3 (-0.1f, 0.4f, -0.01f), fDirX, fDirY, fDirZ);
@@ -76,7 +76,7 @@ public class Minion1 : Monster {
 		float fDirY = 1.0f;
 		float fDirZ = 0.9f;
 
-		if (spawnDir == EnemySpawnDir.RightToLeft) {
+		if (spawnDir == SpawnDir.Left) {
 			DataManager.Instance.skillManager.ActiveCommonSKillEffect (CommonSKill.Attack2, transform, new Vector3 (-0.1f, 0.3f, -0.01f), fDirX, fDirY, fDirZ);
 		} else {
 			DataManager.Instance.skillManager.ActiveCommonSKillEffect (CommonSKill.Attack2, transform, new Vector3 (0.1f, 0.3f, -0.01f), fDirX, fDirY, fDirZ);

@@ -52,7 +52,7 @@ public class Minion2 : Monster {
 		float fScalePower = 1.0f;
 		float fBallScale = 1.0f;
 
-		if (spawnDir == EnemySpawnDir.RightToLeft) {			
+		if (spawnDir == SpawnDir.Left) {			
 			DataManager.Instance.skillManager.ShootSkill (CommonSKill.MagicBall, this, new Vector3(fDirX, fDirY, -fDirZ), mThrowSpeed, fRotateSpeed, fScalePower, fBallScale);
 		} else {
 			DataManager.Instance.skillManager.ShootSkill (CommonSKill.MagicBall, this, new Vector3(-fDirX, fDirY, -fDirZ), mThrowSpeed, fRotateSpeed, fScalePower, fBallScale);
@@ -65,7 +65,7 @@ public class Minion2 : Monster {
 	void AttackEffect2()
 	{
 		//정면
-		if (spawnDir == EnemySpawnDir.RightToLeft) {			
+		if (spawnDir == SpawnDir.Left) {			
 			DataManager.Instance.skillManager.ShootSkill (CommonSKill.MagicBall, this, new Vector3(0.2f, 0.25f, -0.01f), mThrowSpeed, 0.5f, 0.5f, 1.0f);
 			DataManager.Instance.skillManager.ShootSkill (CommonSKill.MagicBall, this, new Vector3(0.3f, 0.4f, -0.01f), mThrowSpeed, 0.5f, 0.5f, 1.0f);
 			DataManager.Instance.skillManager.ShootSkill (CommonSKill.MagicBall, this, new Vector3(0.1f, 0.55f, -0.01f), mThrowSpeed, 0.5f, 0.5f, 1.0f);

@@ -113,7 +113,7 @@ public class Mundo : Monster {
 		float fScalePower = 1.0f;
 		float fBallScale = 1.0f;
 
-		if (spawnDir == EnemySpawnDir.RightToLeft) {
+		if (spawnDir == SpawnDir.Left) {
 			DataManager.Instance.skillManager.ShootSkill (CommonSKill.MundoKnife, this, new Vector3(fDirX, fDirY, -fDirZ), mThrowSpeed, fRotateSpeed, fScalePower, fBallScale);
 		} else {
 			DataManager.Instance.skillManager.ShootSkill (CommonSKill.MundoKnife, this, new Vector3(-fDirX, fDirY, -fDirZ), mThrowSpeed, fRotateSpeed, fScalePower, fBallScale);

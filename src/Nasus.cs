@@ -49,7 +49,7 @@ public class Nasus : Monster {
 		float fDirY = 1.0f;
 		float fDirZ = 0.9f;
 
-		if (spawnDir == EnemySpawnDir.RightToLeft) {
+		if (spawnDir == SpawnDir.Left) {
 			DataManager.Instance.skillManager.ActiveCommonSKillEffect (CommonSKill.Attack1, transform, new Vector3 (0.4f, 0.7f, -0.01f), fDirX, fDirY, fDirZ);
 		} else {
 			DataManager.Instance.skillManager.ActiveCommonSKillEffect (CommonSKill.Attack1, transform, new Vector3 (-0.4f, 0.7f, -0.01f), fDirX, fDirY, fDirZ);

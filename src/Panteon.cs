@@ -133,7 +133,7 @@ public class Panteon : Monster
 
         // The X offset is mirrored by spawn side so the throw starts on the side facing the
         // player.
-        if (spawnDir == SpawnDir.left)
+        if (spawnDir == SpawnDir.Left)
         {
             SingletonBase<DataManager>.Instance.skillManager.ShootSkill(CommonSKill.PanteonAttack2, this,
             new Vector3(_x, _y, -_z), mThrowSpeed, _dir, _scaleX, _scaleY);

@@ -55,7 +55,7 @@ public class Piora : Monster
         float _distroty = 0.9f;
 
         // X offset mirrors with spawn side; the other values are the same both ways.
-        if (spawnDir == SpawnDir.left)
+        if (spawnDir == SpawnDir.Left)
         {
             SingletonBase<DataManager>.Instance.skillManager.ActiveCommonSKillEffect(CommonSKill.Attack2, transform,
                 new Vector3(0.3f, 0.6f, -0.01f), _dir,

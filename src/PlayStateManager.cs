@@ -645,14 +645,30 @@ public class PlayStateManager : MonoBehaviour
 		if(data.getItem == 1 || data.getItem == 2)
 		{
 			if(SingletonBase<DataManager>.Instance.bossStage)
-				getItemImg.SetActive(true);
+				ShowGetItem();
 			else
 			{
 				if(UnityEngine.Random.Range(0,2) == 0)
-					getItemImg.SetActive(true);
+					ShowGetItem();
 			}
 
 		}
+	}
+
+	/// <summary>
+	/// Shows the item and keeps it: the first item of the table not yet held (none once all are
+	/// held) and this floor as collected.
+	/// </summary>
+	void ShowGetItem()
+	{
+		getItemImg.SetActive(true);
+
+		int _item = 0;
+		while(SingletonBase<DataManager>.Instance.savePlayerData.itemList.Contains(_item))
+			_item++;
+		if(SingletonBase<DataManager>.Instance.GetItemData(_item) != null)
+			SingletonBase<DataManager>.Instance.SaveGetItem(_item);
+		SingletonBase<DataManager>.Instance.SaveSpecialStage(SingletonBase<DataManager>.Instance.currentStage);
 	}
 
 	public void SetHpGuage()

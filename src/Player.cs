@@ -726,7 +726,7 @@ public class Player : FSMBase
             case CommonSKill.KaillAttack2:
                 DamageUI = Instantiate(SingletonBase<DataManager>.Instance.skillManager.GetCommonSkillEffect(CommonSKill.JinixAttack2));
                 DamageUI.transform.localScale = new Vector3(0.5f, 0.5f, 0.5f);
-                if (_spawnDir == SpawnDir.left)
+                if (_spawnDir == SpawnDir.Left)
                 {
                     DamageUI.transform.position = new Vector3(transform.position.x - 0.2f, transform.position.y + 0.72f, transform.position.z - 0.01f);
                 }
@@ -740,7 +740,7 @@ public class Player : FSMBase
             case CommonSKill.DragonFireBall1:
             case CommonSKill.JinixAttack2_1:
                 DamageUI = Instantiate(SingletonBase<DataManager>.Instance.skillManager.GetCommonSkillEffect(CommonSKill.JinixAttack2));
-                if (_spawnDir == SpawnDir.left)
+                if (_spawnDir == SpawnDir.Left)
                 {
                     DamageUI.transform.position = new Vector3(transform.position.x - 0.2f, transform.position.y + 0.72f, transform.position.z - 0.01f);
                 }
@@ -760,7 +760,7 @@ public class Player : FSMBase
                     DamageUI.transform.localScale = new Vector3(_Size, _Size, _Size);
                 }
 
-                if (_spawnDir == SpawnDir.left)
+                if (_spawnDir == SpawnDir.Left)
                 {
                     DamageUI.transform.position = new Vector3(transform.position.x - 0.2f, transform.position.y + 0.4f, transform.position.z - 0.01f);
                 }

@@ -279,7 +279,7 @@ public class SavePlayerData
 		{
 			// In the old save format every cleared stage sat in one flat list, encoded as
 			// chapterIndex*100 + stage. For example, 305 means chapter index 3 (chapter 4), stage
-			// 5.
+			// 5; the chapter's list keeps the whole floor number, as a clear adds it.
 			int clearStageKindsNum = UnityEngine.PlayerPrefs.GetInt("clearStageKindsNum");
 			if (clearStageKindsNum > 0)
 			{
@@ -287,7 +287,7 @@ public class SavePlayerData
 				{
 
 					int CurrentDID = UnityEngine.PlayerPrefs.GetInt("ClearStage" + i) / 100;//현재 세이브데이터 스테이지 구하기
-					int CurrentSID = UnityEngine.PlayerPrefs.GetInt("ClearStage" + i) % 100;//현재 세이브데이터 스테이지 구하기
+					int CurrentSID = UnityEngine.PlayerPrefs.GetInt("ClearStage" + i);//현재 세이브데이터 스테이지 구하기
 
 					// Only chapter indexes 0 to 9 are moved across. An entry with any other index
 					// is dropped, though its key is still deleted.

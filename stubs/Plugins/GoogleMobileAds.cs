@@ -1,0 +1,170 @@
+// Stand-in of the Google Mobile Ads (AdMob) plug-in: ads load on a later frame and play through at once when shown.
+using System;
+using UnityEngine;
+
+namespace GoogleMobileAds.Api
+{
+    public class AdRequest
+    {
+        public const string TestDeviceSimulator = "SIMULATOR";
+
+        public class Builder
+        {
+            public Builder AddTestDevice(string _deviceId)
+            {
+                return this;
+            }
+
+            public AdRequest Build()
+            {
+                return new AdRequest();
+            }
+        }
+    }
+
+    public class AdSize
+    {
+        public static readonly AdSize Banner = new AdSize();
+    }
+
+    public class AdFailedToLoadEventArgs : EventArgs
+    {
+    }
+
+    public class CustomNativeEventArgs : EventArgs
+    {
+    }
+
+    public class Reward : EventArgs
+    {
+        public string Type = "reward";
+        public double Amount = 1;
+    }
+
+    /// <summary>
+    /// A load started on one frame is ready from the next frame on, as if it came over a network.
+    /// </summary>
+    internal class AdLoad
+    {
+        private int mFrame = -1;
+
+        public void Start()
+        {
+            if (mFrame < 0)
+                mFrame = Engine.frameCount;
+        }
+
+        public bool IsLoaded()
+        {
+            return mFrame >= 0 && Engine.frameCount > mFrame;
+        }
+
+        public void Clear()
+        {
+            mFrame = -1;
+        }
+    }
+
+    // Nothing is drawn, so the banner only takes the calls.
+    public class BannerView
+    {
+        // AdPosition is declared beside the game's scripts, out of reach here, so any enum is taken.
+        public BannerView(string _adUnitId, AdSize _adSize, Enum _position)
+        {
+        }
+
+        public void LoadAd(AdRequest _request)
+        {
+        }
+
+        public void Show()
+        {
+        }
+
+        public void Hide()
+        {
+        }
+
+        public void Destroy()
+        {
+        }
+    }
+
+    public class InterstitialAd
+    {
+        public event EventHandler<EventArgs> OnAdClosed;
+
+        private AdLoad mLoad = new AdLoad();
+
+        public InterstitialAd(string _adUnitId)
+        {
+        }
+
+        public void LoadAd(AdRequest _request)
+        {
+            mLoad.Start();
+        }
+
+        public bool IsLoaded()
+        {
+            return mLoad.IsLoaded();
+        }
+
+        public void Show()
+        {
+            if (!mLoad.IsLoaded())
+                return;
+
+            mLoad.Clear();
+            OnAdClosed?.Invoke(this, EventArgs.Empty);
+        }
+
+        public void Destroy()
+        {
+            mLoad.Clear();
+        }
+    }
+
+    public class RewardBasedVideoAd
+    {
+        static RewardBasedVideoAd mInstance;
+
+        public event EventHandler<Reward> OnAdRewarded;
+
+        private AdLoad mLoad = new AdLoad();
+
+        static RewardBasedVideoAd()
+        {
+            Engine.Resetting += () => mInstance = null;
+        }
+
+        public static RewardBasedVideoAd Instance
+        {
+            get
+            {
+                if (mInstance == null)
+                    mInstance = new RewardBasedVideoAd();
+                return mInstance;
+            }
+        }
+
+        public void LoadAd(AdRequest _request, string _adUnitId)
+        {
+            mLoad.Start();
+        }
+
+        public bool IsLoaded()
+        {
+            return mLoad.IsLoaded();
+        }
+
+        public void Show()
+        {
+            if (!mLoad.IsLoaded())
+                return;
+
+            mLoad.Clear();
+            OnAdRewarded?.Invoke(this, new Reward());
+        }
+    }
+}
