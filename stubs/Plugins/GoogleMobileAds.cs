@@ -42,13 +42,14 @@ namespace GoogleMobileAds.Api
     }
 
     /// <summary>
-    /// A load started on one frame is ready from the next frame on, as if it came over a network.
+    /// A load started on one frame is ready from the next frame on, as if it came over a network;
+    /// showing the ad uses it up.
     /// </summary>
-    internal class AdLoad
+    public class AdLoad
     {
         private int mFrame = -1;
 
-        public void Start()
+        protected void Load()
         {
             if (mFrame < 0)
                 mFrame = Engine.frameCount;
@@ -59,9 +60,11 @@ namespace GoogleMobileAds.Api
             return mFrame >= 0 && Engine.frameCount > mFrame;
         }
 
-        public void Clear()
+        protected bool Play()
         {
+            bool _loaded = IsLoaded();
             mFrame = -1;
+            return _loaded;
         }
     }
 
@@ -90,11 +93,9 @@ namespace GoogleMobileAds.Api
         }
     }
 
-    public class InterstitialAd
+    public class InterstitialAd : AdLoad
     {
         public event EventHandler<EventArgs> OnAdClosed;
-
-        private AdLoad mLoad = new AdLoad();
 
         public InterstitialAd(string _adUnitId)
         {
@@ -102,36 +103,26 @@ namespace GoogleMobileAds.Api
 
         public void LoadAd(AdRequest _request)
         {
-            mLoad.Start();
-        }
-
-        public bool IsLoaded()
-        {
-            return mLoad.IsLoaded();
+            Load();
         }
 
         public void Show()
         {
-            if (!mLoad.IsLoaded())
-                return;
-
-            mLoad.Clear();
-            OnAdClosed?.Invoke(this, EventArgs.Empty);
+            if (Play())
+                OnAdClosed?.Invoke(this, EventArgs.Empty);
         }
 
         public void Destroy()
         {
-            mLoad.Clear();
+            Play();
         }
     }
 
-    public class RewardBasedVideoAd
+    public class RewardBasedVideoAd : AdLoad
     {
         static RewardBasedVideoAd mInstance;
 
         public event EventHandler<Reward> OnAdRewarded;
-
-        private AdLoad mLoad = new AdLoad();
 
         static RewardBasedVideoAd()
         {
@@ -150,21 +141,13 @@ namespace GoogleMobileAds.Api
 
         public void LoadAd(AdRequest _request, string _adUnitId)
         {
-            mLoad.Start();
-        }
-
-        public bool IsLoaded()
-        {
-            return mLoad.IsLoaded();
+            Load();
         }
 
         public void Show()
         {
-            if (!mLoad.IsLoaded())
-                return;
-
-            mLoad.Clear();
-            OnAdRewarded?.Invoke(this, new Reward());
+            if (Play())
+                OnAdRewarded?.Invoke(this, new Reward());
         }
     }
 }
