@@ -244,6 +244,12 @@ public static partial class GameHost
         _player.lSpawnList = Obj("LeftSpawnList", null);
         _player.rSpawnList = Obj("RightSpawnList", null);
 
+        // The sounds are made before PlayStateManager, so they are awake when it starts the music.
+        SoundPlay _damageSound = Sound(null, "DamageSound");
+        List<SoundPlay> _bgm = new List<SoundPlay> { Sound(null, "Bgm1", true), Sound(null, "Bgm2", true), Sound(null, "Bgm3", true) };
+        SoundPlay _clearSound = Sound(null, "StageClearSound");
+        SoundPlay _failSound = Sound(null, "StageFailSound");
+
         GameObject _obj = Obj("PlayStateManager", null);
         _obj.tag = "PlayManager";
         PlayStateManager _play = Add<PlayStateManager>(_obj);
@@ -253,10 +259,10 @@ public static partial class GameHost
         _play.leftSpawnPoint = Obj("LeftSpawnPoint", null, -4.5f).transform;
         _play.rightSpawnPoint = Obj("RightSpawnPoint", null, 4.5f).transform;
         _play.damageBillBoard = mBillBoard;
-        _play.dmamageSound = Sound(_obj.transform, "DamageSound");
-        _play.bgm = new List<SoundPlay> { Sound(_obj.transform, "Bgm1", true), Sound(_obj.transform, "Bgm2", true), Sound(_obj.transform, "Bgm3", true) };
-        _play.StageClear = Sound(_obj.transform, "StageClearSound");
-        _play.StageFail = Sound(_obj.transform, "StageFailSound");
+        _play.dmamageSound = _damageSound;
+        _play.bgm = _bgm;
+        _play.StageClear = _clearSound;
+        _play.StageFail = _failSound;
 
         // The four backdrops, each with a bobbing and a drifting decoration; walls far beyond
         // where anything walks, flies or is knocked back to.
@@ -275,7 +281,7 @@ public static partial class GameHost
         }
         Box(New<Wall>("WallLeft", null, -30f).gameObject, 0f, 0f, 1f, 40f);
         Box(New<Wall>("WallRight", null, 30f).gameObject, 0f, 0f, 1f, 40f);
-        Box(New<Wall>("WallBottom", null, 0f, -5f).gameObject, 0f, 0f, 60f, 1f);
+        Box(New<Wall>("WallBottom", null, 0f, -5f).gameObject, 0f, 0f, 58f, 1f);
 
         _play.hpText = Label("Hp", null);
         _play.hpGuage = Img("HpGauge", null);

@@ -131,6 +131,10 @@ public class Baron : Monster
 		
 	public override IEnumerator Dead()
 	{
+		// As in Monster.Dead, a death pays once; it also ends the boss however it fell.
+		if(mDeath){ yield break; }
+		mDeath = true;
+		SingletonBase<DataManager>.Instance.bossDead = true;
 		// Destroys the object 2.5 s later no matter how the loop below ends.
 		Destroy(gameObject, 2.5f);
 		deadSound.PlaySound();

@@ -307,7 +307,8 @@ public class DataManager : SingletonBase<DataManager>
 
     /// <summary>
     /// Clears stages 1 to 10, then fills whole stages of 100 entries and the rest in the last one:
-    /// 250 gives stages 1 and 2 with 100 each and stage 3 with 50.
+    /// 250 gives stages 1 and 2 with 100 each and stage 3 with 50; entries are floor numbers over
+    /// all stages, as a clear stores them.
     /// </summary>
     public void ClearStageToNum(int _num)
     {
@@ -324,14 +325,14 @@ public class DataManager : SingletonBase<DataManager>
                 int _secondNum = _num % 100;
                 for(int j = 0; j < _secondNum; j++)
                 {
-                    savePlayerData.GetStageList(i + 1).Add(j);
+                    savePlayerData.GetStageList(i + 1).Add(i * 100 + j);
                 }
             }
             else
             {
                 for (int j = 0; j < 100; j++)
                 {
-                    savePlayerData.GetStageList(i + 1).Add(j);
+                    savePlayerData.GetStageList(i + 1).Add(i * 100 + j);
                 }
             }
         }

@@ -30,7 +30,7 @@ public class Monster : FSMBase
     protected Animator mAttack2Animator; // 몬스터 Ani 컨트롤 Animator
     protected Animator mMoveAnimator; // 몬스터 Ani 컨트롤 Animator
     protected int mAddPower; // 레벨에 따른 power 증가
-    bool mDeath; // 몬스터 죽음 체크
+    protected bool mDeath; // 몬스터 죽음 체크
     
     /// <summary>
     /// Attack ranges in world units, chosen by AttackType.

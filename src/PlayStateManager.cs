@@ -476,8 +476,8 @@ public class PlayStateManager : MonoBehaviour
 				SingletonBase<DataManager>.Instance.currentLevelStage++;
 			}
 
-			// Stage index 999 is the last; past it, the stage stays the same.
-			if(SingletonBase<DataManager>.Instance.currentStage != 999)
+			// Stage index 998 (floor 999) is the last; past it, the stage stays the same.
+			if(SingletonBase<DataManager>.Instance.currentStage != 998)
 			{
 				SingletonBase<DataManager>.Instance.currentStage++;	
 			}			

@@ -28,7 +28,7 @@ public class StageIcon : MonoBehaviour {
 
         if (SingletonBase<DataManager>.Instance.currentLevelStage == 9)
         {
-            if(stageNum == 99)
+            if(stageNum % 100 == 99)
             {
                 ActiveButton(false);
                 gameObject.SetActive(false);
@@ -44,7 +44,7 @@ public class StageIcon : MonoBehaviour {
 
         if (SingletonBase<DataManager>.Instance.currentLevelStage == 9)
         {
-            if (stageNum == 99)
+            if (stageNum % 100 == 99)
             {
                 ActiveButton(false);
                 gameObject.SetActive(false);
