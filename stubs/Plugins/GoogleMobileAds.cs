@@ -52,12 +52,12 @@ namespace GoogleMobileAds.Api
         protected void Load()
         {
             if (mFrame < 0)
-                mFrame = Engine.frameCount;
+                mFrame = Time.frameCount;
         }
 
         public bool IsLoaded()
         {
-            return mFrame >= 0 && Engine.frameCount > mFrame;
+            return mFrame >= 0 && Time.frameCount > mFrame;
         }
 
         protected bool Play()

@@ -39,7 +39,6 @@ namespace UnityEngine
         internal static HashSet<KeyCode> sKeysDown = new HashSet<KeyCode>();
 
         public static bool quitRequested { get; internal set; }
-        public static int frameCount { get { return Time.frameCount; } }
         public static event Action FrameUpdate;
         public static event Action Resetting;
 
