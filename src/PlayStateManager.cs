@@ -462,14 +462,9 @@ public class PlayStateManager : MonoBehaviour
 
 
 
- 		// When moving on, the boss flag set just above is cleared, so a boss only comes from a
- 		// replay of a boss stage.
+ 		// When moving on, the boss flag comes from the floor moved to.
  		if(_nextStage)
  		{
- 			if(SingletonBase<DataManager>.Instance.bossStage)
- 			{
- 				SingletonBase<DataManager>.Instance.bossStage = false;
- 			}	
 			// 만약 앞전의 스테이지가 100번을 넘긴 스테이지면! 다음 레벨의 스테이지로 넘어가야지
 			if((SingletonBase<DataManager>.Instance.currentStage+1)%100 == 0)
 			{
@@ -481,6 +476,7 @@ public class PlayStateManager : MonoBehaviour
 			{
 				SingletonBase<DataManager>.Instance.currentStage++;	
 			}			
+			SingletonBase<DataManager>.Instance.bossStage = SingletonBase<DataManager>.Instance.itemStage[SingletonBase<DataManager>.Instance.currentStage] == 2;
  		}
 
 		// screenshot이 있을까?
@@ -657,10 +653,12 @@ public class PlayStateManager : MonoBehaviour
 
 	/// <summary>
 	/// Shows the item and keeps it: the first item of the table not yet held (none once all are
-	/// held) and this floor as collected.
+	/// held) and this floor as collected. A floor already collected gives nothing.
 	/// </summary>
 	void ShowGetItem()
 	{
+		if(SingletonBase<DataManager>.Instance.savePlayerData.getSpecialStageList.Contains((SpecialStage)SingletonBase<DataManager>.Instance.currentStage))
+			return;
 		getItemImg.SetActive(true);
 
 		int _item = 0;

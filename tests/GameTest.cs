@@ -131,6 +131,15 @@ public abstract class GameTest : IDisposable
         return Engine.AllObjects.Select(_o => _o.GetComponent<Baron>()).LastOrDefault(_b => _b && _b.gameObject.activeInHierarchy);
     }
 
+    /// <summary>
+    /// Makes the hero on this floor strong enough to fell anything with a strike.
+    /// </summary>
+    protected static void Strengthen()
+    {
+        Hero.currentHp = 100000;
+        Hero.data.atk1_power = Hero.data.atk2_power = Hero.data.atk3_power = 100000;
+    }
+
     protected static float X(Component _c)
     {
         return _c.transform.position.x;
@@ -150,7 +159,7 @@ public abstract class GameTest : IDisposable
         _done = _done ?? ResultShown;
         for (int i = 0; !_done(); i++)
         {
-            Assert.True(i < 18000, "not done after 300 s");
+            Assert.True(i < 3000, "not done after 60 s");
             Run(i % 30 == 0 ? _also : "wait 0", i % 30 == 0 ? "tap Left" : i % 30 == 15 ? "tap Right" : "wait 0.02");
         }
     }
@@ -162,7 +171,7 @@ public abstract class GameTest : IDisposable
     {
         for (int i = 0; !_done(); i++)
         {
-            Assert.True(i < 18000, "not done after 300 s");
+            Assert.True(i < 3000, "not done after 60 s");
             Run("wait 0.02");
         }
     }

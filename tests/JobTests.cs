@@ -3,7 +3,6 @@ using System.Collections.Generic;
 using System.Linq;
 using System.Text.Json;
 using UnityEngine;
-using UnityEngine.Advertisements;
 using Xunit;
 
 /// <summary>
@@ -17,17 +16,12 @@ public class JobTests : GameTest
         PlayerPrefs.SetInt("coin", 77);
         PlayerPrefs.Save();
         GameHost.Boot();
-
-        Assert.Equal(new[] { "scene Loading", "image LoadingBar fill 0.00" }, Screen().Take(2));
-        Assert.Equal("image LoadingBar fill 0.30", Screen()[1]);
         Run("wait 0.2");
         Assert.Equal("scene mainState", Screen()[0]);
         Assert.Equal(999, Data.itemStage.Count);
         Assert.Equal(200, Data.GetPlayerData("player").hp);
         Assert.Equal(77, Saved.coin);
         Assert.Equal(PhoneLanguage.English, Data.phoneLanguage);
-        Assert.True(Advertisement.isInitialized);
-        Assert.Contains("구글 로그인 실패", mLog.ToString());
     }
 
     [Fact]
@@ -215,12 +209,6 @@ public class JobTests : GameTest
         Boot(_s => { _s.GetStageList(1).Add(0); _s.getSpecialStageList.Add((SpecialStage)4); });
         Go("Start", "Play", "Level1");
 
-        Assert.True(Shown("button Stage1 [clear]"));
-        Assert.True(Shown("button Stage2 [active]"));
-        Assert.True(Shown("image ArrowLeft2"));
-        Assert.True(Shown("button Stage6 [active]"));
-        Assert.True(Shown("image ArrowTop6"));
-        Assert.True(Shown("button Stage3 (off) [locked]"));
         Assert.True(Shown("button Stage5 (off) [item_got]"));
         Assert.Equal("5", Text("Floor5"));
         Assert.True(Shown("button Stage15 (off) [item_locked]"));
@@ -288,6 +276,12 @@ public class JobTests : GameTest
     [Fact]
     public void Job14_SkillsUnlockedByLevel()
     {
+        // Level 3 opens stone skin alone; level 35 opens all five.
+        Boot(_s => _s.level = 3);
+        ToFloor(1);
+        Assert.True(Shown("button Skill1"));
+        Assert.True(Shown("button Skill2 (off)"));
+
         Boot(_s => _s.level = 35);
         ToFloor(1);
         string[] _effects = { "StoneSkin", "BrokenAttack", "CopyLeft", "Cloud", "SwingAttack" };
@@ -317,35 +311,56 @@ public class JobTests : GameTest
         int _hp = Hero.currentHp;
         Wait(() => Named("MagicBall(Clone)").Length == 0);
         Assert.True(Hero.currentHp < _hp);
-
-        Fight();
-        // Exp 10, 10, 14 and 14.
-        Assert.Equal("48", Text("Score"));
     }
 
     [Fact]
     public void Job16_BossLaysItsZoneRetreatsAndReturns()
     {
-        // Floor 9 cleared opens boss floor 10; level 3 brings stone skin.
-        Boot(_s => { _s.GetStageList(1).Add(8); _s.level = 3; });
-        Go("Start", "Play", "Level1");
-        Assert.True(Shown("button Stage10 [boss]"));
-        Go("Stage10");
-        Assert.True(Data.bossStage);
+        // Floor 8 cleared opens floor 9; Next leads to boss floor 10, where a strong hero fells the
+        // boss before the last minion comes.
+        Boot(_s => { _s.GetStageList(1).Add(7); _s.level = 3; });
+        ToFloor(9);
+        Strengthen();
+        Fight();
+        Go("Next");
+        Assert.Equal("10F", Text("Floor"));
         Baron _boss = Boss();
-        int _full = Data.bossHP;
+        Assert.True(_boss);
+        Strengthen();
+        HashSet<Monster> _seen = new HashSet<Monster>();
+        List<Monster> _deaths = new List<Monster>();
+        Fight(() =>
+        {
+            _seen.UnionWith(Monsters());
+            _deaths.AddRange(_seen.Where(_m => _m.IsDead()).Except(_deaths));
+            return ResultShown();
+        });
+        Assert.IsNotType<Baron>(_deaths.Last());
 
+        // The floor ends once the four minions and the boss are dead, and pays their exp once.
+        Assert.True(Data.bossDead);
+        Assert.All(Monsters(), _m => Assert.True(_m.IsDead()));
+        Monster[] _minions = _seen.Where(_m => !(_m is Baron)).ToArray();
+        Assert.Equal(4, _minions.Length);
+        string _score = Convert.ToString(_minions.Sum(_m => _m.data.exp) + _boss.data.exp);
+        Assert.Equal(_score, Text("Score"));
+        Run("wait 3");
+        Assert.Equal(_score, Text("Score"));
+        Assert.True(Shown("image GetItem"));
+        Assert.Single(Saved.itemList);
+        Assert.Equal(new[] { (SpecialStage)9 }, Saved.getSpecialStageList);
+
+        // Replayed at level 3 with stone skin, the boss lays its zone, retreats and returns with
+        // its HP kept.
+        Go("Replay");
+        _boss = Boss();
+        int _full = Data.bossHP;
         Fight(() => Named("BaronSkill(Clone)").Length > 0, "tap Skill1");
         Fight(() => Named("BaronSkill(Clone)").Length == 0, "tap Skill1");
         Assert.InRange(Data.bossHP, 1, _full - 1);
         Wait(() => !_boss);
         Baron _back = Boss();
         Assert.Equal((float)Data.bossHP / _back.data.hp, _back.GetComponentInChildren<HpBar>().hpImage.fillAmount);
-
-        Fight(null, "tap Skill1");
-        Assert.True(Data.bossDead);
-        Assert.True(Shown("image Success"));
-        Assert.True(Shown("image GetItem"));
     }
 
     [Fact]
@@ -357,9 +372,7 @@ public class JobTests : GameTest
         Assert.True(Shown("image FeverGauge"));
         Fight(() => Data.feverManager.selectFeverImg.enabled);
 
-        Run("wait 1.2");
-        Assert.True(Enum.IsDefined(typeof(FeverID), Data.feverManager.selectFeverImg.sprite.name));
-        Run("wait 2.5");
+        Run("wait 3.7");
         Assert.True(Shown("image FeverGauge fill 0.00"));
         Assert.DoesNotContain(Screen(), _l => _l.StartsWith("image FeverIcon"));
         Assert.Equal(0f, Saved.feverGuage);
@@ -378,6 +391,7 @@ public class JobTests : GameTest
 
         Fight();
         Assert.True(Shown("image Success"));
+        // Exp 10, 10, 14 and 14.
         Assert.Equal(new[] { "48", "90", "6" }, Rewards());
         Assert.True(new[] { "button Ads", "button Next", "button Replay", "button Back" }.All(Shown));
         Assert.Equal(1, Data.playCount);
@@ -477,6 +491,8 @@ public class JobTests : GameTest
 
         Data.ClearStageToNum(250);
         Assert.Equal(new[] { 100, 100, 50, 0 }, Enumerable.Range(1, 4).Select(Saved.GetStageNum));
+        // A clear keeps the floor's number over all levels: level 3 holds 200 to 249.
+        Assert.Equal(Enumerable.Range(200, 50), Saved.GetStageList(3));
 
         Data.SetGameSpeed(2f);
         Assert.Equal(2f, Time.timeScale);

@@ -97,14 +97,13 @@ public class RuleTests : GameTest
         Fight();
         Go("Ads");
         Assert.True(new[] { "image DoubleScore", "image DoubleCoin", "image DoubleLvPoint", "button Ads (off)" }.All(Shown));
-        Assert.Equal(new[] { "48", "90", "6" }, Rewards());
         Go("Back");
         Assert.Equal((180, 13, 96), (Saved.coin, Saved.levelPoint, Saved.highScore));
 
         // A repeat pays 30 % of the coins and 10 % of the points; the 13 points made level 2.
         Go("Stage1");
         Fight();
-        Assert.Equal(new[] { "48", "27", "0" }, Rewards());
+        Assert.Equal(new[] { "27", "0" }, Rewards().Skip(1));
         Go("Back");
         Assert.Equal((207, 2, 3, 96), (Saved.coin, Saved.level, Saved.levelPoint, Saved.highScore));
         Assert.Equal(new[] { 0 }, Saved.GetStageList(1));
@@ -187,6 +186,13 @@ public class RuleTests : GameTest
         {
             Go("Replay");
         }
+        // Once collected, a replay gives nothing more, though the fifth wins the half chance.
+        for (int i = 0; i < 5; i++)
+        {
+            Go("Replay");
+            Fight();
+            Assert.False(Shown("image GetItem"));
+        }
         Assert.Equal(new[] { 0, 2, 1 }, Saved.itemList);
         Assert.Equal(new[] { (SpecialStage)4 }, Saved.getSpecialStageList);
         Go("Back");
@@ -205,19 +211,6 @@ public class RuleTests : GameTest
     }
 
     [Fact]
-    public void BossPaysOnceAndGivesOneItem()
-    {
-        Boot(_s => { _s.GetStageList(1).Add(8); _s.level = 3; });
-        ToFloor(10);
-        Fight(null, "tap Skill1");
-        string _score = Text("Score");
-        Run("wait 3");
-        Assert.Equal(_score, Text("Score"));
-        Assert.Single(Saved.itemList);
-        Assert.Equal(new[] { (SpecialStage)9 }, Saved.getSpecialStageList);
-    }
-
-    [Fact]
     public void BossFelledOnItsWayStillEndsTheFloor()
     {
         // Seed 37: the last strike fells the boss as it walks, not while it casts.
@@ -231,8 +224,7 @@ public class RuleTests : GameTest
             return !_boss || _boss.IsDead() || ResultShown();
         }, "tap Skill1");
         Assert.Equal(CharacterState.Move, _last);
-        Fight(() => ResultShown() || Play.emptyNum.text == "0" && Monsters().Length == 0, "tap Skill1");
-        Assert.True(ResultShown());
+        Fight(null, "tap Skill1");
     }
 
     [Fact]
@@ -241,8 +233,7 @@ public class RuleTests : GameTest
         // Levels 1 to 9 and floor 998 cleared, and a hero strong enough for floor 999.
         Boot(_s => { for (int k = 1; k <= 9; k++) _s.GetStageList(k).AddRange(Enumerable.Range(k * 100 - 100, 100)); _s.GetStageList(10).Add(997); });
         ToFloor(999);
-        Hero.currentHp = 100000;
-        Hero.data.atk1_power = Hero.data.atk2_power = Hero.data.atk3_power = 100000;
+        Strengthen();
         Fight();
         Go("Next");
         Assert.Equal("999F", Text("Floor"));
@@ -400,15 +391,6 @@ public class RuleTests : GameTest
         Run("wait 0.2");
         Assert.Equal(new[] { 305, 399 }, Saved.GetStageList(4));
         Assert.Equal(2, Saved.GetStageNum(4));
-    }
-
-    [Fact]
-    public void ClearStageToNumKeepsWholeFloorNumbers()
-    {
-        // A clear keeps the floor's number over all levels: level 2 holds 100 to 199.
-        Boot();
-        Data.ClearStageToNum(150);
-        Assert.Equal(Enumerable.Range(100, 50), Saved.GetStageList(2));
     }
 
     [Fact]

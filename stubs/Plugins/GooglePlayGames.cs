@@ -20,6 +20,8 @@ namespace GooglePlayGames
     }
 }
 
+// The empty types from here on are kept for the build alone: src/GooglePlayGames/GPGPSwrapper.cs and
+// src/Com/Google/Android/Gms name them, and call none of their members.
 namespace GooglePlayGames.BasicApi
 {
     public class PlayGamesClientConfiguration

@@ -26,7 +26,6 @@ namespace UnityEngine.Advertisements
             Engine.Resetting += () =>
             {
                 isInitialized = false;
-                debugMode = false;
             };
         }
 
