@@ -328,16 +328,16 @@ public class JobTests : GameTest
         Assert.True(_boss);
         Strengthen();
         HashSet<Monster> _seen = new HashSet<Monster>();
-        List<Monster> _deaths = new List<Monster>();
-        Fight(() =>
+        bool See(bool _done)
         {
             _seen.UnionWith(Monsters());
-            _deaths.AddRange(_seen.Where(_m => _m.IsDead()).Except(_deaths));
-            return ResultShown();
-        });
-        Assert.IsNotType<Baron>(_deaths.Last());
+            return _done;
+        }
+        Fight(() => See(_boss.IsDead()));
+        Assert.False(ResultShown());
 
         // The floor ends once the four minions and the boss are dead, and pays their exp once.
+        Fight(() => See(ResultShown()));
         Assert.True(Data.bossDead);
         Assert.All(Monsters(), _m => Assert.True(_m.IsDead()));
         Monster[] _minions = _seen.Where(_m => !(_m is Baron)).ToArray();
