@@ -110,9 +110,13 @@ public class AdmobManager : SingletonBase<AdmobManager>
         //------------------------------------출시에서 사용할 [ Interstitial ] AD - UNIT - ID
         string adIntersUnitId = "YOUR_INTERSTITIAL_AD_UNIT_ID";
 
-        // Initialize an InterstitialAd.
+        // Initialize an InterstitialAd. The close handler goes on once, when the ad is made, since
+        // the load only completes on a later frame.
         if (interstitial == null)
+        {
             interstitial = new InterstitialAd(adIntersUnitId);
+            interstitial.OnAdClosed += EventInterAdClose;
+        }
 
         // Create an empty ad request.
         AdRequest request = new AdRequest.Builder()
@@ -122,11 +126,6 @@ public class AdmobManager : SingletonBase<AdmobManager>
 
         // Load the interstitial with the request.
         interstitial.LoadAd(request);
-
-        if (interstitial.IsLoaded())
-        {
-            interstitial.OnAdClosed += EventInterAdClose;
-        }
     }
     #endregion
 
@@ -151,8 +150,9 @@ public class AdmobManager : SingletonBase<AdmobManager>
         rewardBasedVideo.LoadAd(request, adRewardUnitId);
 
         // RewardBasedVideoAd.Instance is shared, so the flag stops the reward handler from being
-        // added again on every new request, which would run it once per subscription.
-        if (rewardBasedVideo.IsLoaded() && !mRewardBasedEventHandlersSet)
+        // added again on every new request, which would run it once per subscription. It goes on
+        // at the first request, since the load only completes on a later frame.
+        if (!mRewardBasedEventHandlersSet)
         {
             rewardBasedVideo.OnAdRewarded += HandleRewardBasedVideoRewarded;
             mRewardBasedEventHandlersSet = true;
@@ -218,7 +218,9 @@ public class AdmobManager : SingletonBase<AdmobManager>
 
     public void EventInterAdClose(object _sender, System.EventArgs _arg)
     {
+        // A destroyed ad can't load again, so the request makes a new one.
         interstitial.Destroy();
+        interstitial = null;
 
         RequestInterstitial();
     }

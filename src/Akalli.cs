@@ -99,7 +99,7 @@ public class Akalli : Monster
         }
         else
         {
-            mPlayer.DamagePlayer(data.atk1_power + mAddPower, spawnDir, 1, CommonSKill.Damage);
+            mPlayer.DamagePlayer(data.atk2_power + mAddPower, spawnDir, 1, CommonSKill.Damage);
         }
     }
 

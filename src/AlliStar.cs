@@ -29,8 +29,8 @@ public class AlliStar : Monster
 			yield return null;
 			if( DistPointToPoint(transform.position, mPlayer.transform.position, GetAttack1_Dist()) )
 			{
-				// mDashAttack limits the crush damage to one hit; only Awake clears it, so later
-				// dashes deal no crush damage.
+				// mDashAttack limits the crush damage to one hit per dash; Awake and Attack1_Pattern
+				// clear it as a dash starts.
 				if(!mDashAttack && mState == CharacterState.Attack1)
 				{
 					if(DistPointToPoint(transform.position, mPlayer.transform.position, GetAttack1_Dist()))
@@ -89,6 +89,7 @@ public class AlliStar : Monster
 	public override void Attack1_Pattern()
 	{
 		mAttack1Animator.speed = 2; mAttack2Animator.speed = 1;
+		mDashAttack = false;
 		SetState(CharacterState.Attack1);
 	}
 	public override void Attack2_Pattern()

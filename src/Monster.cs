@@ -24,6 +24,7 @@ public class Monster : FSMBase
     protected float mBaseSpeed; // 원래 몬스터 스피드
     protected float mSlowSpeed; // slow 시 몬스터 스피드
     protected bool mDotDamage; // dot 체크
+    Coroutine mDotCoroutine; // 도트 데미지 코루틴
     protected HpBar mHpBar; // 몬스터의 hp바
     protected ShadowCircle mShadowCircle; // 몬스터의 그림자
     protected Animator mAttack1Animator; // 몬스터 Ani 컨트롤 Animator
@@ -52,8 +53,8 @@ public class Monster : FSMBase
         
         // Level 10, player hp 500, armor 20, stage 4 gives (int)(8.5+10+4+5)=27 extra hp.
         int gap = (int)((DataManager.Instance.savePlayerData.level * 0.85f) + (mPlayer.data.hp * 0.02f) + (mPlayer.data.armor * 0.2f) + (DataManager.Instance.currentStage * 1.25f));
-        // This writes back into the shared data entry, so each spawn raises data.hp again; data.hp
-        // also serves as the max for the hp bar ratio.
+        // data is this monster's own copy of the table entry, so the raised data.hp serves as the
+        // max for the hp bar ratio.
         mCurrentHp = data.hp += gap;
         mAddPower = (int)((DataManager.Instance.savePlayerData.level * 0.85f) + (mPlayer.data.atk1_power * 0.07f));
         mAttack1Animator = attack1Ani.GetComponent<Animator>();
@@ -310,11 +311,10 @@ public class Monster : FSMBase
         mDir = _dir;
         if (mDir)
         {
-            // Quaternion.y is a component, not an angle, so this comparison seldom matches and the
-            // rotation is usually reassigned.
-            if (gameObject.transform.rotation.y != 180f)
+            // A half turn about y is the quaternion (0, 1, 0, 0).
+            if (gameObject.transform.rotation.y != 1f)
             {
-                gameObject.transform.rotation = new Quaternion(0, 180f, 0f, 1f);
+                gameObject.transform.rotation = new Quaternion(0, 1f, 0f, 0f);
             }
             spawnDir = SpawnDir.Right;
         }
@@ -332,7 +332,12 @@ public class Monster : FSMBase
     public void DamagedDotMonster(int _damage)
     {
         mDotDamage = true;
-        StartCoroutine(DotDamage(_damage, 1f));
+        // One dot at a time: an earlier one still waiting would tick as well.
+        if (mDotCoroutine != null)
+        {
+            StopCoroutine(mDotCoroutine);
+        }
+        mDotCoroutine = StartCoroutine(DotDamage(_damage, 1f));
     }
 
     public void StopDotMonster()
@@ -341,8 +346,8 @@ public class Monster : FSMBase
     }
 
     /// <summary>
-    /// Deals damage every _time seconds until StopDotMonster clears the flag; each call starts one
-    /// more coroutine.
+    /// Deals damage every _time seconds until StopDotMonster clears the flag; a new call replaces
+    /// the running one.
     /// </summary>
     IEnumerator DotDamage(int _damage, float _time)
     {
@@ -431,6 +436,8 @@ public class Monster : FSMBase
             {
                 transform.DOJump(new Vector3(-3.4f, transform.position.y, transform.position.z), 0.21f, 1, 0.8f).SetEase(Ease.OutQuint);
             }
+            // A pattern still waiting from AniEnd would attack from where the hit knocked it.
+            CancelInvoke();
             NextMovePattern();
         }
 

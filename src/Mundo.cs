@@ -99,8 +99,7 @@ public class Mundo : Monster {
 		}
 		else
 		{
-			// The melee hit uses atk1_power, not atk2_power.
-			mPlayer.DamagePlayer (data.atk1_power + mAddPower, spawnDir, 1f, CommonSKill.Damage);
+			mPlayer.DamagePlayer (data.atk2_power + mAddPower, spawnDir, 1f, CommonSKill.Damage);
 		}	
 	}
 

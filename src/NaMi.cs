@@ -30,7 +30,7 @@ public class NaMi : Monster {
 			//공격가능?
 			if (DistPointToPoint (transform.position, mPlayer.transform.position, GetAttack2_Dist()) && mAttack2Count < 1) {
 				SelectAttackType (attack2_Type, CharacterState.Attack2);
-			} else if (DistPointToPoint (transform.position, mPlayer.transform.position, GetAttack2_Dist())) {				
+			} else if (DistPointToPoint (transform.position, mPlayer.transform.position, GetAttack1_Dist())) {				
 				SelectAttackType (attack1_Type, CharacterState.Attack1);
 			}
 		}

@@ -113,9 +113,7 @@ public class Panteon : Monster
         }
         else
         {
-            // Uses atk1_power even for Attack2, so Attack2 hits as hard as the Attack1 table
-            // value.
-            mPlayer.DamagePlayer(data.atk1_power + mAddPower, spawnDir, 1);
+            mPlayer.DamagePlayer(data.atk2_power + mAddPower, spawnDir, 1);
         }
     }
 

@@ -381,6 +381,10 @@ public class PlayStateManager : MonoBehaviour
 
 		adsButton.enabled = false;
 
+		// Set before the texts are redrawn, so they show the doubled values. The reward methods
+		// read this flag later, in LoadScene.
+		mShowAds = true;
+
 		// 출력
 		if(IsClear())
 		{
@@ -390,10 +394,6 @@ public class PlayStateManager : MonoBehaviour
 		{
 			FailRewardText();
 		}
-
-		// Set after the texts are redrawn, so the texts redrawn here show undoubled values. The
-		// reward methods read this flag later, in LoadScene.
-		mShowAds = true;
 	}
 
 	public void LoadScene(string _name)
@@ -688,8 +688,9 @@ public class PlayStateManager : MonoBehaviour
 		}
 		else
 		{
-			// At or below half health the colour is measured from 0.4, not 0.5.
-			hpGuage.DOColor((mMiddleColr-mEndColor) * ((percent-0.4f)/0.4f)+mMiddleColr, .5f).SetEase(Ease.InOutExpo);
+			// At or below half health the colour moves from the end colour at 0 to the middle
+			// colour at 0.5.
+			hpGuage.DOColor((mMiddleColr-mEndColor) * ((percent-0.5f)/0.5f)+mMiddleColr, .5f).SetEase(Ease.InOutExpo);
 		}
 
 		hpGuage.fillAmount = percent;

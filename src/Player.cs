@@ -1134,19 +1134,22 @@ public class Player : FSMBase
 
     /// <summary>
     /// Called by name through Invoke, which picks this parameterless overload. It fires the current
-    /// left and right arrows and then moves the index to the next pair, resetting that pair to its
-    /// spawn point. After the last index it wraps to 0.
+    /// left and right arrows from their spawn points and then moves the index to the next pair.
+    /// After the last index it wraps to 0. A pair still flying keeps its one mover.
     /// </summary>
     void ShootSkill5Arrow()
     {
-        StartCoroutine(ShootSkill5Arrow(mSkill5LeftArrow[mShootCount], false));
-        StartCoroutine(ShootSkill5Arrow(mSkill5RightArrow[mShootCount], true));
+        mSkill5LeftArrow[mShootCount].transform.position = mSkill5LeftArrowInitPos[mShootCount];
+        mSkill5RightArrow[mShootCount].transform.position = mSkill5RightArrowInitPos[mShootCount];
+        if (!mSkill5LeftArrow[mShootCount].activeSelf)
+        {
+            StartCoroutine(ShootSkill5Arrow(mSkill5LeftArrow[mShootCount], false));
+            StartCoroutine(ShootSkill5Arrow(mSkill5RightArrow[mShootCount], true));
+        }
 
         if (mShootCount < mSkill5LeftArrow.Count-1)
         {
             mShootCount++;
-            mSkill5LeftArrow[mShootCount].transform.position = mSkill5LeftArrowInitPos[mShootCount];
-            mSkill5RightArrow[mShootCount].transform.position = mSkill5RightArrowInitPos[mShootCount];
         }
         else
         {

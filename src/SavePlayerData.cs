@@ -342,6 +342,9 @@ public class SavePlayerData
 
 			//이전 세이브 데이터 삭제
 			UnityEngine.PlayerPrefs.DeleteKey("clearStageKindsNum");
+			// Writes the moved stages and their counts at once, before the old keys' removal can
+			// reach the disk without them.
+			Save();
 		}
 
 

@@ -176,6 +176,12 @@ public class JobTests : GameTest
         Go("Ads_Shield");
         Assert.Equal("5", Text("ShieldNum"));
         Assert.Equal((6, 5), (PlayerPrefs.GetInt("heal_ItemNum"), PlayerPrefs.GetInt("shield_ItemNum")));
+
+        // Where Unity Ads has none ready, AdMob's video pays the same.
+        Data.unityAdsManager.kindAds = KindAds.ShieldAds;
+        Data.admobManager.ShowRewardAds();
+        Run("wait 0.1");
+        Assert.Equal("10", Text("ShieldNum"));
     }
 
     [Fact]

@@ -97,6 +97,7 @@ public class RuleTests : GameTest
         Fight();
         Go("Ads");
         Assert.True(new[] { "image DoubleScore", "image DoubleCoin", "image DoubleLvPoint", "button Ads (off)" }.All(Shown));
+        Assert.Equal(new[] { "96", "180", "13" }, Rewards());
         Go("Back");
         Assert.Equal((180, 13, 96), (Saved.coin, Saved.levelPoint, Saved.highScore));
 
@@ -257,6 +258,86 @@ public class RuleTests : GameTest
         Assert.Subset(_hits.Select(_h => (int)(_h / (10 * 0.5f))).ToHashSet(), Drops(2, true));
     }
 
+    [Fact]
+    public void ThrowersStrikeUpCloseWithTheirSecondAttack()
+    {
+        // Level 3: armour 10, bonus 4. Mundo, Akalli and Panteon throw, then strike with attack 2:
+        // (23 + 4), (30 + 4) and (40 + 4) over 1.5.
+        foreach ((int _kind, int _hit) in new[] { (13, 18), (19, 22), (27, 29) })
+        {
+            Boot(_s => _s.level = 3);
+            ToFloor(1);
+            // Alone on the floor, so each loss of health is its own.
+            Play.StopCoroutine("SpawnMonster");
+            GameObject _monster = UnityEngine.Object.Instantiate(Data.monsterManager.list[_kind]);
+            _monster.transform.position = Play.leftSpawnPoint.position;
+            _monster.transform.SetParent(Play.lSpawnList.transform);
+            int _hp = Hero.currentHp;
+            Wait(() =>
+            {
+                bool _struck = _hp - Hero.currentHp == _hit;
+                _hp = Hero.currentHp;
+                return _struck;
+            });
+        }
+    }
+
+    [Fact]
+    public void SwingArrowsFlyAtOneSpeedAndStartAgainFromTheHero()
+    {
+        // Twelve shots of six arrows a side: the second pass sends each arrow back to the hero.
+        Boot(_s => _s.level = 35);
+        ToFloor(1);
+        Run("tap Skill5");
+        Dictionary<GameObject, float> _last = new Dictionary<GameObject, float>();
+        int _restarts = 0;
+        for (float _end = Time.time + 2.9f; Time.time < _end;)
+        {
+            Run("wait 0.02");
+            foreach (GameObject _arrow in Named("SwingArrow(Clone)"))
+            {
+                float _x = X(_arrow.transform);
+                if (_last.TryGetValue(_arrow, out float _x0))
+                {
+                    if (Math.Abs(_x) < Math.Abs(_x0))
+                    {
+                        _restarts++;
+                    }
+                    else
+                    {
+                        Assert.Equal(4f * Time.deltaTime, Math.Abs(_x - _x0), 3);
+                    }
+                }
+                _last[_arrow] = _x;
+            }
+        }
+        Assert.Equal(12, _restarts);
+    }
+
+    [Fact]
+    public void KnockedBackMonstersWalkBackBeforeAttacking()
+    {
+        // Strikes too weak to kill: criticals knock monsters beyond every reach (2) while their
+        // next attack waits.
+        Boot();
+        ToFloor(1);
+        Hero.data.atk1_power = Hero.data.atk2_power = Hero.data.atk3_power = 1;
+        Dictionary<Monster, CharacterState> _states = new Dictionary<Monster, CharacterState>();
+        Fight(() =>
+        {
+            foreach (Monster _m in Monsters().Where(_m => !_m.IsDead()))
+            {
+                CharacterState _state = _m.GetSelectAttack();
+                if (_states.TryGetValue(_m, out CharacterState _was) && _was != _state && _state != CharacterState.Move)
+                {
+                    Assert.InRange(Math.Abs(X(_m)), 0f, 2f);
+                }
+                _states[_m] = _state;
+            }
+            return ResultShown();
+        });
+    }
+
     /// <summary>
     /// The hero's next _count losses of health, each while stone skin is as _stone.
     /// </summary>
@@ -381,16 +462,17 @@ public class RuleTests : GameTest
         Boot();
         Assert.Equal(new[] { 5 }, Saved.GetStageList(1));
         Assert.Equal(new[] { 305, 399 }, Saved.GetStageList(4));
+        Assert.Equal(2, Saved.GetStageNum(4));
         Assert.Equal(3, Enumerable.Range(1, 10).Sum(i => Saved.GetStageList(i).Count));
         Assert.DoesNotContain(new[] { "clearStageKindsNum", "ClearStage0", "ClearStage3" }, PlayerPrefs.HasKey);
 
-        // Kept in the ten lists' keys by the next save.
-        Go("Start", "Play");
-        Assert.Equal("1/100", Text("Cleared1"));
+        // Kept in the ten lists' keys through a quit straight away.
+        Run("key escape");
         GameHost.Boot();
         Run("wait 0.2");
         Assert.Equal(new[] { 305, 399 }, Saved.GetStageList(4));
-        Assert.Equal(2, Saved.GetStageNum(4));
+        Go("Start", "Play");
+        Assert.Equal("1/100", Text("Cleared1"));
     }
 
     [Fact]

@@ -418,7 +418,7 @@ namespace UnityEngine
 
         internal static void CancelInvoke(MonoBehaviour _owner, string _name)
         {
-            sInvokes.RemoveAll(_e => _e.owner == _owner && _e.name == _name);
+            sInvokes.RemoveAll(_e => _e.owner == _owner && (_name == null || _e.name == _name));
         }
 
         // ---- destruction ----

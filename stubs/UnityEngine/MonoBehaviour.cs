@@ -57,6 +57,11 @@ namespace UnityEngine
             Engine.StopCoroutines(this, _methodName);
         }
 
+        public void StopCoroutine(Coroutine _routine)
+        {
+            _routine.mDone = true;
+        }
+
         public void Invoke(string _methodName, float _time)
         {
             Engine.AddInvoke(this, _methodName, _time);
@@ -65,6 +70,11 @@ namespace UnityEngine
         public void CancelInvoke(string _methodName)
         {
             Engine.CancelInvoke(this, _methodName);
+        }
+
+        public void CancelInvoke()
+        {
+            Engine.CancelInvoke(this, null);
         }
     }
 }

@@ -163,6 +163,8 @@ namespace UnityEngine
                     }
                 }
             }
+            // As on a device, quitting writes what PlayerPrefs holds.
+            PlayerPrefs.Save();
             Engine.quitRequested = true;
         }
     }
