@@ -11,7 +11,7 @@ using Xunit;
 public class JobTests : GameTest
 {
     [Fact]
-    public void Job01_StartUpLoadsTablesAndSave()
+    public void StartUpLoadsTablesAndSave()
     {
         PlayerPrefs.SetInt("coin", 77);
         PlayerPrefs.Save();
@@ -25,7 +25,7 @@ public class JobTests : GameTest
     }
 
     [Fact]
-    public void Job02_MainScreenGoesOnAndBackKeyQuits()
+    public void MainScreenGoesOnAndBackKeyQuits()
     {
         Boot();
         Go("Start");
@@ -38,7 +38,7 @@ public class JobTests : GameTest
     }
 
     [Fact]
-    public void Job03_CharacterScreenTurnsPointsIntoLevels()
+    public void CharacterScreenTurnsPointsIntoLevels()
     {
         // Levels 1 and 2 take 10 and 20 points: 45 make level 3 with 15 of 30.
         Boot(_s => { _s.levelPoint = 45; _s.coin = 1234567; });
@@ -64,7 +64,7 @@ public class JobTests : GameTest
     }
 
     [Fact]
-    public void Job04_CharInfoSumsBaseUpgradesLevelAndItems()
+    public void CharInfoSumsBaseUpgradesLevelAndItems()
     {
         // Items 1 and 3: Leather Armor (hp 10, armour 5) and Hourglass (time 105).
         Boot(_s => { _s.level = 4; _s.hpPoint = 10; _s.powerPoint = 3; _s.timePoint = 2; _s.armorPoint = 10; _s.itemList.AddRange(new[] { 1, 3 }); });
@@ -80,7 +80,7 @@ public class JobTests : GameTest
     }
 
     [Fact]
-    public void Job05_UpgradeStatWithCoins()
+    public void UpgradeStatWithCoins()
     {
         Boot(_s => _s.coin = 5000);
         Go("Start", "Upgrade_Health");
@@ -101,7 +101,7 @@ public class JobTests : GameTest
     }
 
     [Fact]
-    public void Job06_BuyHealAndShieldItems()
+    public void BuyHealAndShieldItems()
     {
         Boot(_s => _s.coin = 1000);
         Go("Start", "Items");
@@ -120,7 +120,7 @@ public class JobTests : GameTest
     }
 
     [Fact]
-    public void Job07_ItemViewerShowsTheChosenItem()
+    public void ItemViewerShowsTheChosenItem()
     {
         Boot();
         Go("Start", "Items", "Item3");
@@ -140,7 +140,7 @@ public class JobTests : GameTest
     }
 
     [Fact]
-    public void Job08_AdCoinOfferGivesShareOfCoinsPlusPrice()
+    public void AdCoinOfferGivesShareOfCoinsPlusPrice()
     {
         Boot(_s => { _s.coin = 1000; _s.powerPoint = 2; });
         Go("Start", "Ads_Health");
@@ -158,7 +158,7 @@ public class JobTests : GameTest
     }
 
     [Fact]
-    public void Job09_RewardedAdsPayAndSave()
+    public void RewardedAdsPayAndSave()
     {
         Boot(_s => { _s.coin = 1000; _s.heal_ItemNum = 1; });
         Go("Start", "Ads_Health", "Watch");
@@ -185,7 +185,7 @@ public class JobTests : GameTest
     }
 
     [Fact]
-    public void Job10_LevelSelectOpensTheNextLevelAtHundredClears()
+    public void LevelSelectOpensTheNextLevelAtHundredClears()
     {
         Boot(_s => _s.GetStageList(1).AddRange(Enumerable.Range(0, 100)));
         Go("Start", "Play");
@@ -209,7 +209,7 @@ public class JobTests : GameTest
     }
 
     [Fact]
-    public void Job11_StageSelectOpensNeighboursOfClearedFloors()
+    public void StageSelectOpensNeighboursOfClearedFloors()
     {
         // Floor 1 cleared; the item of floor 5 collected.
         Boot(_s => { _s.GetStageList(1).Add(0); _s.getSpecialStageList.Add((SpecialStage)4); });
@@ -229,7 +229,7 @@ public class JobTests : GameTest
     }
 
     [Fact]
-    public void Job12_PlayFloorSpawnsItsTableFromBothSides()
+    public void PlayFloorSpawnsItsTableFromBothSides()
     {
         // Seed 3 brings monsters from both sides.
         Boot(null, 3);
@@ -258,7 +258,7 @@ public class JobTests : GameTest
     }
 
     [Fact]
-    public void Job13_StrikesHitTheirSideAndBothDefend()
+    public void StrikesHitTheirSideAndBothDefend()
     {
         Boot();
         ToFloor(1);
@@ -280,7 +280,7 @@ public class JobTests : GameTest
     }
 
     [Fact]
-    public void Job14_SkillsUnlockedByLevel()
+    public void SkillsUnlockedByLevel()
     {
         // Level 3 opens stone skin alone; level 35 opens all five.
         Boot(_s => _s.level = 3);
@@ -305,7 +305,7 @@ public class JobTests : GameTest
     }
 
     [Fact]
-    public void Job15_MonstersWalkInAttackAndDieForScore()
+    public void MonstersWalkInAttackAndDieForScore()
     {
         Boot();
         ToFloor(1);
@@ -320,7 +320,7 @@ public class JobTests : GameTest
     }
 
     [Fact]
-    public void Job16_BossLaysItsZoneRetreatsAndReturns()
+    public void BossLaysItsZoneRetreatsAndReturns()
     {
         // Floor 8 cleared opens floor 9; Next leads to boss floor 10, where a strong hero fells the
         // boss before the last minion comes.
@@ -370,7 +370,7 @@ public class JobTests : GameTest
     }
 
     [Fact]
-    public void Job17_FullFeverGaugeSpinsTheRoulette()
+    public void FullFeverGaugeSpinsTheRoulette()
     {
         // A full gauge kept from an earlier floor: the next strike starts the fever.
         Boot(_s => _s.feverGuage = 1f);
@@ -385,7 +385,7 @@ public class JobTests : GameTest
     }
 
     [Fact]
-    public void Job18_FloorResultPaysAndMovesOn()
+    public void FloorResultPaysAndMovesOn()
     {
         Boot();
         ToFloor(1);
@@ -413,7 +413,7 @@ public class JobTests : GameTest
     }
 
     [Fact]
-    public void Job19_ProgressSurvivesARestart()
+    public void ProgressSurvivesARestart()
     {
         Boot(_s => { _s.coin = 5; _s.hpPoint = 2; _s.heal_ItemNum = 3; _s.itemList.Add(4); _s.getSpecialStageList.Add((SpecialStage)14); });
         ToFloor(1);
@@ -430,7 +430,7 @@ public class JobTests : GameTest
     }
 
     [Fact]
-    public void Job20_ScreenshotIsOfferedForSharing()
+    public void ScreenshotIsOfferedForSharing()
     {
         Boot();
         ToFloor(1);
@@ -446,7 +446,7 @@ public class JobTests : GameTest
     }
 
     [Fact]
-    public void Job21_ScenePiecesMoveRemoveAndShow()
+    public void ScenePiecesMoveRemoveAndShow()
     {
         Boot();
         ToFloor(1);
@@ -488,7 +488,7 @@ public class JobTests : GameTest
     }
 
     [Fact]
-    public void Job22_DataManagerCalls()
+    public void DataManagerCalls()
     {
         Boot();
         Data.GetItemToNum(3);
