@@ -25,11 +25,11 @@ public class Akalli : Monster
 
             // Attack1 is tested first, so the throw wins whenever both ranges hold and the count
             // is below 1. Nothing in this class resets the count.
-            if (DistPointToPoint(this.transform.position, mPlayer.transform.position, GetAttack1_Dist()) && mAttack1Count < 1)
+            if (DistPointToPoint(transform.position, mPlayer.transform.position, GetAttack1_Dist()) && mAttack1Count < 1)
             {
                 SelectAttackType(attack1_Type, CharacterState.Attack1);
             }
-            else if (DistPointToPoint(this.transform.position, mPlayer.transform.position, GetAttack2_Dist()))
+            else if (DistPointToPoint(transform.position, mPlayer.transform.position, GetAttack2_Dist()))
             {
                 SelectAttackType(attack2_Type, CharacterState.Attack2);
             }
@@ -54,7 +54,7 @@ public class Akalli : Monster
             {
                 mAttack1Count++;
 
-                if (DistPointToPoint(this.transform.position, mPlayer.transform.position, GetAttack1_Dist()))
+                if (DistPointToPoint(transform.position, mPlayer.transform.position, GetAttack1_Dist()))
                 {
                     Invoke("Attack1_Pattern", data.atk1_time);
                 }
@@ -66,7 +66,7 @@ public class Akalli : Monster
         }        
         else if (mState == CharacterState.Attack2)
         {
-            if (DistPointToPoint(this.transform.position, mPlayer.transform.position, GetAttack2_Dist()))
+            if (DistPointToPoint(transform.position, mPlayer.transform.position, GetAttack2_Dist()))
             {
                 Invoke("Attack2_Pattern", data.atk2_time);
             }
@@ -108,20 +108,20 @@ public class Akalli : Monster
         float x = 0.5f;
         float y = 0.4f; 
         float z = 0.01f;
-        float speed = 0.0f;
+        float lateTime = 0.0f;
 
         float imageScale = 1.0f;
-        float effectScaleSize = 1.0f;
+        float aniSpeed = 1.0f;
 
         // The throw origin is mirrored on x to match the facing side, while y and the negative z
         // stay the same.
         if (spawnDir == SpawnDir.Left)
         {
-            SingletonBase<DataManager>.Instance.skillManager.ShootSkill(CommonSKill.AkalliAttack, this, new Vector3(x, y, -z), mThrowSpeed, speed, imageScale, effectScaleSize);
+            SingletonBase<DataManager>.Instance.skillManager.ShootSkill(CommonSKill.AkalliAttack, this, new Vector3(x, y, -z), mThrowSpeed, lateTime, imageScale, aniSpeed);
         }
         else
         {
-            SingletonBase<DataManager>.Instance.skillManager.ShootSkill(CommonSKill.AkalliAttack, this, new Vector3(-x, y, -z), mThrowSpeed, speed, imageScale, effectScaleSize);
+            SingletonBase<DataManager>.Instance.skillManager.ShootSkill(CommonSKill.AkalliAttack, this, new Vector3(-x, y, -z), mThrowSpeed, lateTime, imageScale, aniSpeed);
         }
     }
 

@@ -16,7 +16,7 @@ public class AlliStar : Monster
 		mAttack1Animator.speed = 2;
 		mDashAttack = false;
 
-		// Half of spawns open with the dash straight away instead of waiting in the base starting
+		// Half of spawns open with the dash straight away instead of walking in, the base Move
 		// state.
 		int _rand = Random.Range(0, 2);
 		if(_rand == 0){ SetState(CharacterState.Attack1); attack1Sound.PlaySound();}

@@ -30,21 +30,21 @@ public class AniBia : Monster
 
 	void AttackEffect2()
 	{
-		float y = 1.0f;
-		float addY = 2.0f;
-		float addZ = 0.01f;
-		float size = 0.5f;
-		float speed = 1;
-		float power = 1;
+		float x = 1.0f;
+		float y = 2.0f;
+		float z = 0.01f;
+		float lateTime = 0.5f;
+		float scale = 1;
+		float aniSpeed = 1;
 		// The spawn offset's x is mirrored by side; direction (0, -1, 0) makes the shot fall
 		// straight down from 2 units above.
 		if(spawnDir == SpawnDir.Left)
 		{
-			SingletonBase<DataManager>.Instance.skillManager.ShootSkill(CommonSKill.AnibiaAttack2, this, new Vector3(y, addY, -addZ), new Vector3(0, -1, 0), mThrowSpeed, size, speed, power, -1);
+			SingletonBase<DataManager>.Instance.skillManager.ShootSkill(CommonSKill.AnibiaAttack2, this, new Vector3(x, y, -z), new Vector3(0, -1, 0), mThrowSpeed, lateTime, scale, aniSpeed, -1);
 		}
 		else
 		{
-			SingletonBase<DataManager>.Instance.skillManager.ShootSkill(CommonSKill.AnibiaAttack2, this, new Vector3(-y, addY, -addZ), new Vector3(0, -1, 0), mThrowSpeed, size, speed, power, -1);
+			SingletonBase<DataManager>.Instance.skillManager.ShootSkill(CommonSKill.AnibiaAttack2, this, new Vector3(-x, y, -z), new Vector3(0, -1, 0), mThrowSpeed, lateTime, scale, aniSpeed, -1);
 		}
 	}
 }

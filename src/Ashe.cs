@@ -38,16 +38,16 @@ public class Ashe : Monster
 		float x = -0.1f; 
 		float y = 0.7f;
 		float z = 0.01f;
-		float size = 0.1f;
-		float speed = 1;
-		float power = 1;
+		float lateTime = 0.1f;
+		float scale = 1;
+		float aniSpeed = 1;
 		if(spawnDir == SpawnDir.Left)
 		{
-			SingletonBase<DataManager>.Instance.skillManager.ShootSkill(CommonSKill.Arrow, this, new Vector3(x, y, -z), mThrowSpeed, size, speed, power);
+			SingletonBase<DataManager>.Instance.skillManager.ShootSkill(CommonSKill.Arrow, this, new Vector3(x, y, -z), mThrowSpeed, lateTime, scale, aniSpeed);
 		}
 		else
 		{
-			SingletonBase<DataManager>.Instance.skillManager.ShootSkill(CommonSKill.Arrow, this, new Vector3(-x, y, -z), mThrowSpeed, size, speed, power);
+			SingletonBase<DataManager>.Instance.skillManager.ShootSkill(CommonSKill.Arrow, this, new Vector3(-x, y, -z), mThrowSpeed, lateTime, scale, aniSpeed);
 		}
 	}
 
@@ -56,16 +56,16 @@ public class Ashe : Monster
 		float x = -0.1f;
 		float y = 0.7f;
 		float z = 0.01f;
-		float size = 0.1f;
-		float speed = 1;
-		float power = 1;
+		float lateTime = 0.1f;
+		float scale = 1;
+		float aniSpeed = 1;
 		if(spawnDir == SpawnDir.Left)
 		{
-			SingletonBase<DataManager>.Instance.skillManager.ShootSkill(CommonSKill.Arrow2, this, new Vector3(x, y, -z), mThrowSpeed, size, speed, power);
+			SingletonBase<DataManager>.Instance.skillManager.ShootSkill(CommonSKill.Arrow2, this, new Vector3(x, y, -z), mThrowSpeed, lateTime, scale, aniSpeed);
 		}
 		else
 		{
-			SingletonBase<DataManager>.Instance.skillManager.ShootSkill(CommonSKill.Arrow2, this, new Vector3(-x, y, -z), mThrowSpeed, size, speed, power);
+			SingletonBase<DataManager>.Instance.skillManager.ShootSkill(CommonSKill.Arrow2, this, new Vector3(-x, y, -z), mThrowSpeed, lateTime, scale, aniSpeed);
 		}
 	}
 }

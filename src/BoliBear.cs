@@ -18,7 +18,7 @@ public class BoliBear : Monster
 	{
 		if(mState == CharacterState.Attack1)
 		{
-			// Both attacks pass 3.0 to DamagePlayer, where the other melee bosses pass 1.0.
+			// Both attacks pass 3.0 to DamagePlayer, where most other melee monsters pass 1.0.
 			mPlayer.DamagePlayer(data.atk1_power + mAddPower, spawnDir, 3.0f, CommonSKill.Damage);
 		}
 		else

@@ -33,16 +33,16 @@ public class Canen : Monster
 		float x = 0.5f; 
 		float y = 0.42f;
 		float z = 0.01f;
-		float size = 0.1f;
-		float speed = 1;
-		float power = 1;
+		float lateTime = 0.1f;
+		float scale = 1;
+		float aniSpeed = 1;
 		if(spawnDir == SpawnDir.Left)
 		{
-			SingletonBase<DataManager>.Instance.skillManager.ShootSkill(CommonSKill.CanenAttack1, this, new Vector3(x, y, -z), mThrowSpeed, size, speed, power);
+			SingletonBase<DataManager>.Instance.skillManager.ShootSkill(CommonSKill.CanenAttack1, this, new Vector3(x, y, -z), mThrowSpeed, lateTime, scale, aniSpeed);
 		}
 		else
 		{
-			SingletonBase<DataManager>.Instance.skillManager.ShootSkill(CommonSKill.CanenAttack1, this, new Vector3(-x, y, -z), mThrowSpeed, size, speed, power);
+			SingletonBase<DataManager>.Instance.skillManager.ShootSkill(CommonSKill.CanenAttack1, this, new Vector3(-x, y, -z), mThrowSpeed, lateTime, scale, aniSpeed);
 		}
 	}
 
@@ -52,18 +52,18 @@ public class Canen : Monster
 	/// </summary>
 	void AttackEffect2()
 	{
-		float size = 0.1f;
-		float speed = 1;
-		float power = 1;
+		float lateTime = 0.1f;
+		float scale = 1;
+		float aniSpeed = 1;
 		if(spawnDir == SpawnDir.Left)
 		{
-			SingletonBase<DataManager>.Instance.skillManager.ShootSkill(CommonSKill.CanenAttack2, this, new Vector3(0.7f, 0.55f, -0.01f), mThrowSpeed, size, speed, power);
-			SingletonBase<DataManager>.Instance.skillManager.ShootSkill(CommonSKill.CanenAttack2, this, new Vector3(1.0f, 0.4f, -0.01f), mThrowSpeed, size, speed, power);
+			SingletonBase<DataManager>.Instance.skillManager.ShootSkill(CommonSKill.CanenAttack2, this, new Vector3(0.7f, 0.55f, -0.01f), mThrowSpeed, lateTime, scale, aniSpeed);
+			SingletonBase<DataManager>.Instance.skillManager.ShootSkill(CommonSKill.CanenAttack2, this, new Vector3(1.0f, 0.4f, -0.01f), mThrowSpeed, lateTime, scale, aniSpeed);
 		}
 		else
 		{
-			SingletonBase<DataManager>.Instance.skillManager.ShootSkill(CommonSKill.CanenAttack2, this, new Vector3(-0.7f, 0.55f, -0.01f), mThrowSpeed, size, speed, power);
-			SingletonBase<DataManager>.Instance.skillManager.ShootSkill(CommonSKill.CanenAttack2, this, new Vector3(-1.0f, 0.4f, -0.01f), mThrowSpeed, size, speed, power);
+			SingletonBase<DataManager>.Instance.skillManager.ShootSkill(CommonSKill.CanenAttack2, this, new Vector3(-0.7f, 0.55f, -0.01f), mThrowSpeed, lateTime, scale, aniSpeed);
+			SingletonBase<DataManager>.Instance.skillManager.ShootSkill(CommonSKill.CanenAttack2, this, new Vector3(-1.0f, 0.4f, -0.01f), mThrowSpeed, lateTime, scale, aniSpeed);
 		}
 	}
 }

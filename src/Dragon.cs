@@ -34,16 +34,16 @@ public class Dragon : Monster
 		float x = 0.65f; 
 		float y = 0.60f;
 		float z = 0.01f;
-		float size = 0.5f;
-		float speed = 1;
-		float power = 1;
+		float lateTime = 0.5f;
+		float scale = 1;
+		float aniSpeed = 1;
 		if(spawnDir == SpawnDir.Left)
 		{
-			SingletonBase<DataManager>.Instance.skillManager.ShootSkill(CommonSKill.DragonFireBall2, this, new Vector3(x, y, -z), mThrowSpeed, size, speed, power);
+			SingletonBase<DataManager>.Instance.skillManager.ShootSkill(CommonSKill.DragonFireBall2, this, new Vector3(x, y, -z), mThrowSpeed, lateTime, scale, aniSpeed);
 		}
 		else
 		{
-			SingletonBase<DataManager>.Instance.skillManager.ShootSkill(CommonSKill.DragonFireBall2, this, new Vector3(-x, y, -z), mThrowSpeed, size, speed, power);
+			SingletonBase<DataManager>.Instance.skillManager.ShootSkill(CommonSKill.DragonFireBall2, this, new Vector3(-x, y, -z), mThrowSpeed, lateTime, scale, aniSpeed);
 		}
 	}
 
@@ -52,16 +52,16 @@ public class Dragon : Monster
 		float x = 0.65f;
 		float y = 0.60f;
 		float z = 0.01f;
-		float size = 0.5f;
-		float speed = 1;
-		float power = 1;
+		float lateTime = 0.5f;
+		float scale = 1;
+		float aniSpeed = 1;
 		if(spawnDir == SpawnDir.Left)
 		{
-			SingletonBase<DataManager>.Instance.skillManager.ShootSkill(CommonSKill.DragonFireBall1, this, new Vector3(x, y, -z), mThrowSpeed, size, speed, power);
+			SingletonBase<DataManager>.Instance.skillManager.ShootSkill(CommonSKill.DragonFireBall1, this, new Vector3(x, y, -z), mThrowSpeed, lateTime, scale, aniSpeed);
 		}
 		else
 		{
-			SingletonBase<DataManager>.Instance.skillManager.ShootSkill(CommonSKill.DragonFireBall1, this, new Vector3(-x, y, -z), mThrowSpeed, size, speed, power);
+			SingletonBase<DataManager>.Instance.skillManager.ShootSkill(CommonSKill.DragonFireBall1, this, new Vector3(-x, y, -z), mThrowSpeed, lateTime, scale, aniSpeed);
 		}
 	}
 }

@@ -34,31 +34,31 @@ public class Gallio : Monster
 	/// </summary>
 	void AttackEffect1()
 	{
-		float x = 0.5f; 
-		float y = 1.0f;
-		float z = 0.9f;
+		float lateTime = 0.5f; 
+		float scale = 1.0f;
+		float aniSpeed = 0.9f;
 		if(spawnDir == SpawnDir.Left)
 		{
-			SingletonBase<DataManager>.Instance.skillManager.ActiveCommonSKillEffect(CommonSKill.Attack1, transform, new Vector3(0.1f, 0.4f, -0.01f), x, y, z);
+			SingletonBase<DataManager>.Instance.skillManager.ActiveCommonSKillEffect(CommonSKill.Attack1, transform, new Vector3(0.1f, 0.4f, -0.01f), lateTime, scale, aniSpeed);
 		}
 		else
 		{
-			SingletonBase<DataManager>.Instance.skillManager.ActiveCommonSKillEffect(CommonSKill.Attack1, transform, new Vector3(-0.1f, 0.4f, -0.01f), x, y, z);
+			SingletonBase<DataManager>.Instance.skillManager.ActiveCommonSKillEffect(CommonSKill.Attack1, transform, new Vector3(-0.1f, 0.4f, -0.01f), lateTime, scale, aniSpeed);
 		}
 	}
 
 	void AttackEffect2()
 	{
-		float x = 0.5f; 
-		float y = 1.0f;
-		float z = 0.9f;
+		float lateTime = 0.5f; 
+		float scale = 1.0f;
+		float aniSpeed = 0.9f;
 		if(spawnDir == SpawnDir.Left)
 		{
-			SingletonBase<DataManager>.Instance.skillManager.ActiveCommonSKillEffect(CommonSKill.Attack2, transform, new Vector3(-0.1f, 0.3f, -0.01f), x, y, z);
+			SingletonBase<DataManager>.Instance.skillManager.ActiveCommonSKillEffect(CommonSKill.Attack2, transform, new Vector3(-0.1f, 0.3f, -0.01f), lateTime, scale, aniSpeed);
 		}
 		else
 		{
-			SingletonBase<DataManager>.Instance.skillManager.ActiveCommonSKillEffect(CommonSKill.Attack2, transform, new Vector3(0.1f, 0.3f, -0.01f), x, y, z);
+			SingletonBase<DataManager>.Instance.skillManager.ActiveCommonSKillEffect(CommonSKill.Attack2, transform, new Vector3(0.1f, 0.3f, -0.01f), lateTime, scale, aniSpeed);
 		}
 	}
 }

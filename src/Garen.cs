@@ -104,27 +104,27 @@ public class Garen : Monster
 
 	void AttackEffect1()
 	{
-		float x = 0.5f; 
-		float y = 1.0f;
-		float z = 0.9f;
+		float lateTime = 0.5f; 
+		float scale = 1.0f;
+		float aniSpeed = 0.9f;
 		if(spawnDir == SpawnDir.Left)
 		{
-			SingletonBase<DataManager>.Instance.skillManager.ActiveCommonSKillEffect(CommonSKill.Attack2, transform, new Vector3(0.1f, 0.5f, -0.01f), x, y, z);
+			SingletonBase<DataManager>.Instance.skillManager.ActiveCommonSKillEffect(CommonSKill.Attack2, transform, new Vector3(0.1f, 0.5f, -0.01f), lateTime, scale, aniSpeed);
 		}
 		else
 		{
-			SingletonBase<DataManager>.Instance.skillManager.ActiveCommonSKillEffect(CommonSKill.Attack2, transform, new Vector3(-0.1f, 0.5f, -0.01f), x, y, z);
+			SingletonBase<DataManager>.Instance.skillManager.ActiveCommonSKillEffect(CommonSKill.Attack2, transform, new Vector3(-0.1f, 0.5f, -0.01f), lateTime, scale, aniSpeed);
 		}
 	}
 
 	void AttackEffect2()
 	{
-		float x = 0; 
-		float y = 1.0f;
-		float z = 0.9f;
+		float lateTime = 0; 
+		float scale = 1.0f;
+		float aniSpeed = 0.9f;
 		// The swing effect stays for 2 s, covering the chained loops.
 		float _time = 2;
 		SingletonBase<DataManager>.Instance.skillManager.ActiveCommonSKillEffect(CommonSKill.SwingAttack, transform,
-			new Vector3(0, 0.7f, -0.01f), x, y, z, _time);
+			new Vector3(0, 0.7f, -0.01f), lateTime, scale, aniSpeed, _time);
 	}
 }

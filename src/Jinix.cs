@@ -129,16 +129,16 @@ public class Jinix : Monster {
 		float fDirX = 0.2f;
 		float fDirY = 0.4f;
 		float fDirZ = 0.01f;
-		float fRotateSpeed = 0.0f;
+		float fLateTime = 0.0f;
 		float fScalePower = 1.0f;
-		float fBallScale = 1.0f;
+		float fAniSpeed = 1.0f;
 
 		// The X offset is mirrored so the projectile leaves on the side the monster faces; Y and Z
 		// stay the same.
 		if (spawnDir == SpawnDir.Left) {
-			DataManager.Instance.skillManager.ShootSkill (CommonSKill.JinixAttack1, this, new Vector3(fDirX, fDirY, -fDirZ), mThrowSpeed, fRotateSpeed, fScalePower, fBallScale);
+			DataManager.Instance.skillManager.ShootSkill (CommonSKill.JinixAttack1, this, new Vector3(fDirX, fDirY, -fDirZ), mThrowSpeed, fLateTime, fScalePower, fAniSpeed);
 		} else {
-			DataManager.Instance.skillManager.ShootSkill (CommonSKill.JinixAttack1, this, new Vector3(-fDirX, fDirY, -fDirZ), mThrowSpeed, fRotateSpeed, fScalePower, fBallScale);
+			DataManager.Instance.skillManager.ShootSkill (CommonSKill.JinixAttack1, this, new Vector3(-fDirX, fDirY, -fDirZ), mThrowSpeed, fLateTime, fScalePower, fAniSpeed);
 		}
 	}
 
@@ -148,14 +148,14 @@ public class Jinix : Monster {
 		float fDirX = 0.1f;
 		float fDirY = 0.85f;
 		float fDirZ = 0.01f;
-		float fRotateSpeed = 0.0f;
+		float fLateTime = 0.0f;
 		float fScalePower = 1.0f;
-		float fBallScale = 1.0f;
+		float fAniSpeed = 1.0f;
 
 		if (spawnDir == SpawnDir.Left) {
-			DataManager.Instance.skillManager.ShootSkill (CommonSKill.JinixAttack2_1, this, new Vector3(fDirX, fDirY, -fDirZ), mThrowSpeed, fRotateSpeed, fScalePower, fBallScale);
+			DataManager.Instance.skillManager.ShootSkill (CommonSKill.JinixAttack2_1, this, new Vector3(fDirX, fDirY, -fDirZ), mThrowSpeed, fLateTime, fScalePower, fAniSpeed);
 		} else {
-			DataManager.Instance.skillManager.ShootSkill (CommonSKill.JinixAttack2_1, this, new Vector3(-fDirX, fDirY, -fDirZ), mThrowSpeed, fRotateSpeed, fScalePower, fBallScale);
+			DataManager.Instance.skillManager.ShootSkill (CommonSKill.JinixAttack2_1, this, new Vector3(-fDirX, fDirY, -fDirZ), mThrowSpeed, fLateTime, fScalePower, fAniSpeed);
 		}
 	}
 }

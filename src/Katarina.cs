@@ -109,26 +109,26 @@ public class Katarina : Monster {
 	/// </summary>
 	void AttackEffect1()
 	{
-		float fDirX = 0.5f;
-		float fDirY = 1.0f;
-		float fDirZ = 0.9f;
+		float fLateTime = 0.5f;
+		float fScale = 1.0f;
+		float fAniSpeed = 0.9f;
 
 		if (spawnDir == SpawnDir.Left) {
-			DataManager.Instance.skillManager.ActiveCommonSKillEffect (CommonSKill.Attack2, transform, new Vector3 (0.1f, 0.5f, -0.01f), fDirX, fDirY, fDirZ);
+			DataManager.Instance.skillManager.ActiveCommonSKillEffect (CommonSKill.Attack2, transform, new Vector3 (0.1f, 0.5f, -0.01f), fLateTime, fScale, fAniSpeed);
 		} else {
-			DataManager.Instance.skillManager.ActiveCommonSKillEffect (CommonSKill.Attack2, transform, new Vector3 (-0.1f, 0.5f, -0.01f), fDirX, fDirY, fDirZ);
+			DataManager.Instance.skillManager.ActiveCommonSKillEffect (CommonSKill.Attack2, transform, new Vector3 (-0.1f, 0.5f, -0.01f), fLateTime, fScale, fAniSpeed);
 		}
 
 	}
 
 	void AttackEffect2()
 	{
-		float fDirX = 0.0f;
-		float fDirY = 1.0f;
-		float fDirZ = 0.9f;
-		float fScale = 2.0f;
+		float fLateTime = 0.0f;
+		float fScale = 1.0f;
+		float fAniSpeed = 0.9f;
+		float fDestroyTime = 2.0f;
 
 		// There is no left or right mirroring: X is 0, so the swing is centred on the monster.
-		DataManager.Instance.skillManager.ActiveCommonSKillEffect (CommonSKill.SwingAttack, transform, new Vector3 (0, 0.7f, -0.01f), fDirX, fDirY, fDirZ, fScale);
+		DataManager.Instance.skillManager.ActiveCommonSKillEffect (CommonSKill.SwingAttack, transform, new Vector3 (0, 0.7f, -0.01f), fLateTime, fScale, fAniSpeed, fDestroyTime);
 	}
 }

@@ -125,14 +125,14 @@ public class KorKi : Monster {
 		float fDirX = 0.55f;
 		float fDirY = 0.31f;
 		float fDirZ = 0.01f;
-		float fRotateSpeed = 0.0f;
+		float fLateTime = 0.0f;
 		float fScalePower = 1.0f;
-		float fBallScale = 1.0f;
+		float fAniSpeed = 1.0f;
 
 		if (spawnDir == SpawnDir.Left) {
-			DataManager.Instance.skillManager.ShootSkill (CommonSKill.JinixAttack1, this, new Vector3(fDirX, fDirY, -fDirZ), mThrowSpeed, fRotateSpeed, fScalePower, fBallScale);
+			DataManager.Instance.skillManager.ShootSkill (CommonSKill.JinixAttack1, this, new Vector3(fDirX, fDirY, -fDirZ), mThrowSpeed, fLateTime, fScalePower, fAniSpeed);
 		} else {
-			DataManager.Instance.skillManager.ShootSkill (CommonSKill.JinixAttack1, this, new Vector3(-fDirX, fDirY, -fDirZ), mThrowSpeed, fRotateSpeed, fScalePower, fBallScale);
+			DataManager.Instance.skillManager.ShootSkill (CommonSKill.JinixAttack1, this, new Vector3(-fDirX, fDirY, -fDirZ), mThrowSpeed, fLateTime, fScalePower, fAniSpeed);
 		}
 	}
 
@@ -142,14 +142,14 @@ public class KorKi : Monster {
 		float fDirX = 0.6f;
 		float fDirY = 0.6f;
 		float fDirZ = 0.01f;
-		float fRotateSpeed = 0.0f;
+		float fLateTime = 0.0f;
 		float fScalePower = 1.0f;
-		float fBallScale = 1.0f;
+		float fAniSpeed = 1.0f;
 
 		if (spawnDir == SpawnDir.Left) {
-			DataManager.Instance.skillManager.ShootSkill (CommonSKill.JinixAttack2_1, this, new Vector3(fDirX, fDirY, -fDirZ), mThrowSpeed, fRotateSpeed, fScalePower, fBallScale);
+			DataManager.Instance.skillManager.ShootSkill (CommonSKill.JinixAttack2_1, this, new Vector3(fDirX, fDirY, -fDirZ), mThrowSpeed, fLateTime, fScalePower, fAniSpeed);
 		} else {
-			DataManager.Instance.skillManager.ShootSkill (CommonSKill.JinixAttack2_1, this, new Vector3(-fDirX, fDirY, -fDirZ), mThrowSpeed, fRotateSpeed, fScalePower, fBallScale);
+			DataManager.Instance.skillManager.ShootSkill (CommonSKill.JinixAttack2_1, this, new Vector3(-fDirX, fDirY, -fDirZ), mThrowSpeed, fLateTime, fScalePower, fAniSpeed);
 		}
 	}
 }

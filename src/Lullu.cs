@@ -43,15 +43,15 @@ public class Lullu : Monster {
 		float fDirX = 0.2f;
 		float fDirY = 0.3f;
 		float fDirZ = 0.01f;
-		float fRotateSpeed = 0.0f;
+		float fLateTime = 0.0f;
 		float fScalePower = 1.0f;
-		float fBallScale = 1.0f;
+		float fAniSpeed = 1.0f;
 
 		// Mirror X so the ball goes toward the side the monster is facing.
 		if (spawnDir == SpawnDir.Left) {
-			DataManager.Instance.skillManager.ShootSkill (CommonSKill.LuluMagicBall, this, new Vector3(fDirX, fDirY, -fDirZ), mThrowSpeed, fRotateSpeed, fScalePower, fBallScale);
+			DataManager.Instance.skillManager.ShootSkill (CommonSKill.LuluMagicBall, this, new Vector3(fDirX, fDirY, -fDirZ), mThrowSpeed, fLateTime, fScalePower, fAniSpeed);
 		} else {
-			DataManager.Instance.skillManager.ShootSkill (CommonSKill.LuluMagicBall, this, new Vector3(-fDirX, fDirY, -fDirZ), mThrowSpeed, fRotateSpeed, fScalePower, fBallScale);
+			DataManager.Instance.skillManager.ShootSkill (CommonSKill.LuluMagicBall, this, new Vector3(-fDirX, fDirY, -fDirZ), mThrowSpeed, fLateTime, fScalePower, fAniSpeed);
 		}
 	}
 
@@ -60,16 +60,16 @@ public class Lullu : Monster {
 		float fDirX = 0.2f;
 		float fDirY = 0.3f;
 		float fDirZ = 0.01f;
-		float fRotateSpeed = 0.0f;
+		float fLateTime = 0.0f;
 		// Attack2 is the same magic ball as Attack1; only the scale power changes, 1.5 against
 		// 1.0.
 		float fScalePower = 1.5f;
-		float fBallScale = 1.0f;
+		float fAniSpeed = 1.0f;
 
 		if (spawnDir == SpawnDir.Left) {
-			DataManager.Instance.skillManager.ShootSkill (CommonSKill.LuluMagicBall, this, new Vector3(fDirX, fDirY, -fDirZ), mThrowSpeed, fRotateSpeed, fScalePower, fBallScale);
+			DataManager.Instance.skillManager.ShootSkill (CommonSKill.LuluMagicBall, this, new Vector3(fDirX, fDirY, -fDirZ), mThrowSpeed, fLateTime, fScalePower, fAniSpeed);
 		} else {
-			DataManager.Instance.skillManager.ShootSkill (CommonSKill.LuluMagicBall, this, new Vector3(-fDirX, fDirY, -fDirZ), mThrowSpeed, fRotateSpeed, fScalePower, fBallScale);
+			DataManager.Instance.skillManager.ShootSkill (CommonSKill.LuluMagicBall, this, new Vector3(-fDirX, fDirY, -fDirZ), mThrowSpeed, fLateTime, fScalePower, fAniSpeed);
 		}
 	}
 }

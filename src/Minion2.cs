@@ -48,14 +48,14 @@ public class Minion2 : Monster {
 		float fDirX = 0.2f;
 		float fDirY = 0.4f;
 		float fDirZ = 0.01f;
-		float fRotateSpeed = 0.5f;
+		float fLateTime = 0.5f;
 		float fScalePower = 1.0f;
-		float fBallScale = 1.0f;
+		float fAniSpeed = 1.0f;
 
 		if (spawnDir == SpawnDir.Left) {			
-			DataManager.Instance.skillManager.ShootSkill (CommonSKill.MagicBall, this, new Vector3(fDirX, fDirY, -fDirZ), mThrowSpeed, fRotateSpeed, fScalePower, fBallScale);
+			DataManager.Instance.skillManager.ShootSkill (CommonSKill.MagicBall, this, new Vector3(fDirX, fDirY, -fDirZ), mThrowSpeed, fLateTime, fScalePower, fAniSpeed);
 		} else {
-			DataManager.Instance.skillManager.ShootSkill (CommonSKill.MagicBall, this, new Vector3(-fDirX, fDirY, -fDirZ), mThrowSpeed, fRotateSpeed, fScalePower, fBallScale);
+			DataManager.Instance.skillManager.ShootSkill (CommonSKill.MagicBall, this, new Vector3(-fDirX, fDirY, -fDirZ), mThrowSpeed, fLateTime, fScalePower, fAniSpeed);
 		}
 	}
 

@@ -6,8 +6,8 @@ using DG.Tweening;
 public class Mundo : Monster {
 
 	/// <summary>
-	/// Set to 1 after the first Attack1 and never reset, so the knife throw happens only once per
-	/// life.
+	/// Set to 1 at the end of the first Attack1 and never reset, so the knife is thrown at most twice
+	/// per life: the first throw and the one repeat queued at its end.
 	/// </summary>
 	private float mAttack1Count = 0;
 	private float mThrowSpeed = 4.5f;
@@ -108,14 +108,14 @@ public class Mundo : Monster {
 		float fDirX = 0.5f;
 		float fDirY = 0.8f;
 		float fDirZ = 0.01f;
-		float fRotateSpeed = 0.5f;
+		float fLateTime = 0.5f;
 		float fScalePower = 1.0f;
-		float fBallScale = 1.0f;
+		float fAniSpeed = 1.0f;
 
 		if (spawnDir == SpawnDir.Left) {
-			DataManager.Instance.skillManager.ShootSkill (CommonSKill.MundoKnife, this, new Vector3(fDirX, fDirY, -fDirZ), mThrowSpeed, fRotateSpeed, fScalePower, fBallScale);
+			DataManager.Instance.skillManager.ShootSkill (CommonSKill.MundoKnife, this, new Vector3(fDirX, fDirY, -fDirZ), mThrowSpeed, fLateTime, fScalePower, fAniSpeed);
 		} else {
-			DataManager.Instance.skillManager.ShootSkill (CommonSKill.MundoKnife, this, new Vector3(-fDirX, fDirY, -fDirZ), mThrowSpeed, fRotateSpeed, fScalePower, fBallScale);
+			DataManager.Instance.skillManager.ShootSkill (CommonSKill.MundoKnife, this, new Vector3(-fDirX, fDirY, -fDirZ), mThrowSpeed, fLateTime, fScalePower, fAniSpeed);
 		}
 	}
 }

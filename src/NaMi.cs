@@ -6,8 +6,8 @@ using DG.Tweening;
 public class NaMi : Monster {
 
 	/// <summary>
-	/// Set to 1 after the first Attack2 and never reset, so the ranged attack happens only once per
-	/// life.
+	/// Set to 1 at the end of the first Attack2 and never reset, so the ranged attack happens at most
+	/// twice per life: the first and the one repeat queued at its end.
 	/// </summary>
 	private float mAttack2Count = 0;
 	private float mThrowSpeed = 3.5f;
@@ -110,14 +110,14 @@ public class NaMi : Monster {
 		float fDirX = 0.5f;
 		float fDirY = 0.8f;
 		float fDirZ = 0.01f;
-		float fRotateSpeed = 0.0f;
+		float fLateTime = 0.0f;
 		float fScalePower = 1.0f;
-		float fBallScale = 1.0f;
+		float fAniSpeed = 1.0f;
 
 		if (spawnDir == SpawnDir.Left) {
-			DataManager.Instance.skillManager.ShootSkill (CommonSKill.NamiAttack, this, new Vector3(fDirX, fDirY, -fDirZ), mThrowSpeed, fRotateSpeed, fScalePower, fBallScale);
+			DataManager.Instance.skillManager.ShootSkill (CommonSKill.NamiAttack, this, new Vector3(fDirX, fDirY, -fDirZ), mThrowSpeed, fLateTime, fScalePower, fAniSpeed);
 		} else {
-			DataManager.Instance.skillManager.ShootSkill (CommonSKill.NamiAttack, this, new Vector3(-fDirX, fDirY, -fDirZ), mThrowSpeed, fRotateSpeed, fScalePower, fBallScale);
+			DataManager.Instance.skillManager.ShootSkill (CommonSKill.NamiAttack, this, new Vector3(-fDirX, fDirY, -fDirZ), mThrowSpeed, fLateTime, fScalePower, fAniSpeed);
 		}
 	}
 }

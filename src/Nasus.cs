@@ -45,14 +45,14 @@ public class Nasus : Monster {
 
 	void AttackEffect1()
 	{
-		float fDirX = 0.5f;
-		float fDirY = 1.0f;
-		float fDirZ = 0.9f;
+		float fLateTime = 0.5f;
+		float fScale = 1.0f;
+		float fAniSpeed = 0.9f;
 
 		if (spawnDir == SpawnDir.Left) {
-			DataManager.Instance.skillManager.ActiveCommonSKillEffect (CommonSKill.Attack1, transform, new Vector3 (0.4f, 0.7f, -0.01f), fDirX, fDirY, fDirZ);
+			DataManager.Instance.skillManager.ActiveCommonSKillEffect (CommonSKill.Attack1, transform, new Vector3 (0.4f, 0.7f, -0.01f), fLateTime, fScale, fAniSpeed);
 		} else {
-			DataManager.Instance.skillManager.ActiveCommonSKillEffect (CommonSKill.Attack1, transform, new Vector3 (-0.4f, 0.7f, -0.01f), fDirX, fDirY, fDirZ);
+			DataManager.Instance.skillManager.ActiveCommonSKillEffect (CommonSKill.Attack1, transform, new Vector3 (-0.4f, 0.7f, -0.01f), fLateTime, fScale, fAniSpeed);
 		}
 	}
 }

@@ -8,7 +8,8 @@ using System.Collections;
 public class Panteon : Monster
 {
     /// <summary>
-    /// Counts Attack1 plays; once it reaches 1 this monster only uses Attack2.
+    /// Counts Attack1 ends; once it reaches 1, only the one repeat already queued plays Attack1, then
+    /// only Attack2.
     /// </summary>
     private float mAttack1Count;
     private float mThrowSpeed = 5.2f;
@@ -124,22 +125,22 @@ public class Panteon : Monster
         float _z = 0.01f;
 
         // Passed through to ShootSkill with the spawn offset below.
-        float _dir = 0.2f;
+        float _lateTime = 0.2f;
 
-        float _scaleX = 1f;
-        float _scaleY = 1f;
+        float _scale = 1f;
+        float _aniSpeed = 1f;
 
         // The X offset is mirrored by spawn side so the throw starts on the side facing the
         // player.
         if (spawnDir == SpawnDir.Left)
         {
             SingletonBase<DataManager>.Instance.skillManager.ShootSkill(CommonSKill.PanteonAttack2, this,
-            new Vector3(_x, _y, -_z), mThrowSpeed, _dir, _scaleX, _scaleY);
+            new Vector3(_x, _y, -_z), mThrowSpeed, _lateTime, _scale, _aniSpeed);
         }
         else
         {
             SingletonBase<DataManager>.Instance.skillManager.ShootSkill(CommonSKill.PanteonAttack2, this,
-            new Vector3(-_x, _y, -_z), mThrowSpeed, _dir, _scaleX, _scaleY);
+            new Vector3(-_x, _y, -_z), mThrowSpeed, _lateTime, _scale, _aniSpeed);
         }
     }
 }

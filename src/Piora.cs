@@ -49,23 +49,23 @@ public class Piora : Monster
 
     void AttackEffect2()
     {
-        float _dir = 0.4f;
+        float _lateTime = 0.4f;
 
         float _scale = 1f;
-        float _distroty = 0.9f;
+        float _aniSpeed = 0.9f;
 
         // X offset mirrors with spawn side; the other values are the same both ways.
         if (spawnDir == SpawnDir.Left)
         {
             SingletonBase<DataManager>.Instance.skillManager.ActiveCommonSKillEffect(CommonSKill.Attack2, transform,
-                new Vector3(0.3f, 0.6f, -0.01f), _dir,
-                _scale, _distroty);
+                new Vector3(0.3f, 0.6f, -0.01f), _lateTime,
+                _scale, _aniSpeed);
         }
         else
         {
             SingletonBase<DataManager>.Instance.skillManager.ActiveCommonSKillEffect(CommonSKill.Attack2, transform,
-                new Vector3(-0.3f, 0.6f, -0.01f), _dir,
-                _scale, _distroty);
+                new Vector3(-0.3f, 0.6f, -0.01f), _lateTime,
+                _scale, _aniSpeed);
         }
     }
 }

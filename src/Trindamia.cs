@@ -135,16 +135,16 @@ public class Trindamia : Monster
 
     void AttackEffect2()
     {
-        float _dir = 0f;
+        float _lateTime = 0f;
 
         float _scale = 2f;
-        float _distroy = 0.9f;
+        float _aniSpeed = 0.9f;
 
         // Passed through as the last argument of ActiveCommonSKillEffect.
-        float _useTime = 2;
+        float _destroyTime = 2;
 
         SingletonBase<DataManager>.Instance.skillManager.ActiveCommonSKillEffect(CommonSKill.SwingAttack, transform,
-    new Vector3(0, 0.6f, -0.01f), _dir,
-    _scale, _distroy, _useTime);
+    new Vector3(0, 0.6f, -0.01f), _lateTime,
+    _scale, _aniSpeed, _destroyTime);
     }
 }
