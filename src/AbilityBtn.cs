@@ -167,17 +167,17 @@ public class AbilityBtn : MonoBehaviour
         {
             int count = 0;
 
-            int tempNum = 0;
+            int pos = 0;
 
             while (true)
             {
                 count++;
 
-                tempNum = temp.Length - (count * 3 + (count - 1));
+                pos = temp.Length - (count * 3 + (count - 1));
 
-                if (tempNum > 0)
+                if (pos > 0)
                 {
-                    temp = temp.Insert(tempNum, ",");
+                    temp = temp.Insert(pos, ",");
                 }
                 else
                 {

@@ -23,7 +23,7 @@ public class LanguageConvertAdsCoin : MonoBehaviour
     string mBtnName;
 
 
-    int mNum;
+    int mAdsCoin;
 
     void OnEnable()
     {
@@ -34,29 +34,29 @@ public class LanguageConvertAdsCoin : MonoBehaviour
     {
 
         // Waits one frame so that a SetBtnNam call made just after enabling is read. If the name
-        // matches no branch, mNum keeps its previous value.
+        // matches no branch, mAdsCoin keeps its previous value.
         yield return null;
 
         if (mBtnName == "Health")
         {
             // The offer is 65% of the coins plus this stat's upgrade price, truncated to an int.
             // For example, (1000 + 500) * 0.65 gives 975.
-            mNum = (int)((SingletonBase<DataManager>.Instance.savePlayerData.coin + SingletonBase<DataManager>.Instance.GetAbillPrice(SingletonBase<DataManager>.Instance.savePlayerData.hpPoint)) * 0.65f);
+            mAdsCoin = (int)((SingletonBase<DataManager>.Instance.savePlayerData.coin + SingletonBase<DataManager>.Instance.GetAbillPrice(SingletonBase<DataManager>.Instance.savePlayerData.hpPoint)) * 0.65f);
 
         }
         else if (mBtnName == "Power")
         {
-            mNum = (int)((SingletonBase<DataManager>.Instance.savePlayerData.coin + SingletonBase<DataManager>.Instance.GetAbillPrice(SingletonBase<DataManager>.Instance.savePlayerData.powerPoint)) * 0.65f);
+            mAdsCoin = (int)((SingletonBase<DataManager>.Instance.savePlayerData.coin + SingletonBase<DataManager>.Instance.GetAbillPrice(SingletonBase<DataManager>.Instance.savePlayerData.powerPoint)) * 0.65f);
 
         }
         else if (mBtnName == "Time")
         {
-            mNum = (int)((SingletonBase<DataManager>.Instance.savePlayerData.coin + SingletonBase<DataManager>.Instance.GetAbillPrice(SingletonBase<DataManager>.Instance.savePlayerData.timePoint)) * 0.65f);
+            mAdsCoin = (int)((SingletonBase<DataManager>.Instance.savePlayerData.coin + SingletonBase<DataManager>.Instance.GetAbillPrice(SingletonBase<DataManager>.Instance.savePlayerData.timePoint)) * 0.65f);
 
         }
         else if (mBtnName == "Armor")
         {
-            mNum = (int)((SingletonBase<DataManager>.Instance.savePlayerData.coin + SingletonBase<DataManager>.Instance.GetAbillPrice(SingletonBase<DataManager>.Instance.savePlayerData.armorPoint)) * 0.65f);
+            mAdsCoin = (int)((SingletonBase<DataManager>.Instance.savePlayerData.coin + SingletonBase<DataManager>.Instance.GetAbillPrice(SingletonBase<DataManager>.Instance.savePlayerData.armorPoint)) * 0.65f);
 
         }
 
@@ -83,7 +83,7 @@ public class LanguageConvertAdsCoin : MonoBehaviour
         }
 
         // This is the same amount the text displays.
-        SingletonBase<DataManager>.Instance.giveAdsCoin = mNum;
+        SingletonBase<DataManager>.Instance.giveAdsCoin = mAdsCoin;
 
     }
 
@@ -93,7 +93,7 @@ public class LanguageConvertAdsCoin : MonoBehaviour
     {
 
 
-        string num = System.Convert.ToString(mNum);
+        string num = System.Convert.ToString(mAdsCoin);
 
         if (num.Length > 3)
         {

@@ -80,9 +80,9 @@ public class StageIcon : MonoBehaviour {
         bottomArrow.enabled = false;
     }
 
-    public bool GetClear(int _stageNum, int _targetIdx)
+    public bool GetClear(int _levelNum, int _targetIdx)
     {
-        foreach (int stage in SingletonBase<DataManager>.Instance.savePlayerData.GetStageList(_stageNum))
+        foreach (int stage in SingletonBase<DataManager>.Instance.savePlayerData.GetStageList(_levelNum))
         {
             if (stage == _targetIdx)
                 return true;

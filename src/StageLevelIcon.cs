@@ -11,7 +11,7 @@ public class StageLevelIcon : MonoBehaviour {
     public Button stageBtn;
     public Image stageImage;
 
-    public void Init(int _stageNum,int _num)
+    public void Init(int _stageNum,int _clearCount)
     {
         stageNum = _stageNum;
         if(_stageNum==9)
@@ -20,9 +20,9 @@ public class StageLevelIcon : MonoBehaviour {
             stageNameText.text = "STAGE " + Convert.ToString(stageNum * 100 + 1) + " - " + Convert.ToString(stageNum * 100 + 100);
 
         if(_stageNum == 9)
-            floorNumText.text = Convert.ToString(_num) + "/99";
+            floorNumText.text = Convert.ToString(_clearCount) + "/99";
         else
-            floorNumText.text = Convert.ToString(_num) + "/100";
+            floorNumText.text = Convert.ToString(_clearCount) + "/100";
 
         ActiveButton(false);
     }

@@ -44,11 +44,11 @@ public class StageSelectLevelManager : MonoBehaviour {
     {
         mStageLevelIconList = content.GetComponentsInChildren<StageLevelIcon>();
 
-        int num = SingletonBase<DataManager>.Instance.savePlayerData.GetStageList(_stageNum + 1).Count;
+        int clearCount = SingletonBase<DataManager>.Instance.savePlayerData.GetStageList(_stageNum + 1).Count;
 
-        if(num != 100)
+        if(clearCount != 100)
         {
-            mStageLevelIconList[_stageNum].Init(_stageNum, num);
+            mStageLevelIconList[_stageNum].Init(_stageNum, clearCount);
         }
         else
         {

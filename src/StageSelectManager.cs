@@ -39,14 +39,14 @@ public class StageSelectManager : MonoBehaviour {
             mStageIconList[i].Init(i + (SingletonBase<DataManager>.Instance.currentLevelStage * 100),(SpecialStage)SingletonBase<DataManager>.Instance.itemStage[i]);
         }
 
-        int wordIndex = SingletonBase<DataManager>.Instance.currentLevelStage + 1;
-        int listCount = SingletonBase<DataManager>.Instance.savePlayerData.GetStageList(wordIndex).Count;
+        int levelNum = SingletonBase<DataManager>.Instance.currentLevelStage + 1;
+        int listCount = SingletonBase<DataManager>.Instance.savePlayerData.GetStageList(levelNum).Count;
 
         if (listCount > 0)
         {
             for (int i = 0; i < listCount; i++)
             {
-                int stageNum = SingletonBase<DataManager>.Instance.savePlayerData.GetStageList(wordIndex)[i];
+                int stageNum = SingletonBase<DataManager>.Instance.savePlayerData.GetStageList(levelNum)[i];
 
                 if(SingletonBase<DataManager>.Instance.currentLevelStage == 9)
                 {
@@ -56,17 +56,17 @@ public class StageSelectManager : MonoBehaviour {
                 mStageIconList[stageNum % 100].SetStage(clearImage);
                 if (stageNum % 100 == 1 || stageNum % 100 == 2 || stageNum % 100 == 3)
                 {
-                    if (!mStageIconList[stageNum % 100 - 1].GetClear(wordIndex, stageNum - 1))
+                    if (!mStageIconList[stageNum % 100 - 1].GetClear(levelNum, stageNum - 1))
                     {
                         mStageIconList[stageNum % 100 - 1].SetStage(activeImage);
                         mStageIconList[stageNum % 100 - 1].SetRightArrow();
                     }
-                    if (!mStageIconList[stageNum % 100 + 5].GetClear(wordIndex, stageNum + 5))
+                    if (!mStageIconList[stageNum % 100 + 5].GetClear(levelNum, stageNum + 5))
                     {
                         mStageIconList[stageNum % 100 + 5].SetStage(activeImage);
                         mStageIconList[stageNum % 100 + 5].SetTopArrow();
                     }
-                    if (!mStageIconList[stageNum % 100 + 1].GetClear(wordIndex, stageNum + 1))
+                    if (!mStageIconList[stageNum % 100 + 1].GetClear(levelNum, stageNum + 1))
                     {
                         mStageIconList[stageNum % 100 + 1].SetStage(activeImage);
                         mStageIconList[stageNum % 100 + 1].SetLeftArrow();
@@ -74,17 +74,17 @@ public class StageSelectManager : MonoBehaviour {
                 }
                 else if (stageNum % 100 == mStageIconList.Length - 2 || stageNum % 100 == mStageIconList.Length - 3 || stageNum % 100 == mStageIconList.Length - 4)
                 {
-                    if (!mStageIconList[stageNum % 100 - 1].GetClear(wordIndex, stageNum - 1))
+                    if (!mStageIconList[stageNum % 100 - 1].GetClear(levelNum, stageNum - 1))
                     {
                         mStageIconList[stageNum % 100 - 1].SetStage(activeImage);
                         mStageIconList[stageNum % 100 - 1].SetRightArrow();
                     }
-                    if (!mStageIconList[stageNum % 100 - 5].GetClear(wordIndex, stageNum - 5))
+                    if (!mStageIconList[stageNum % 100 - 5].GetClear(levelNum, stageNum - 5))
                     {
                         mStageIconList[stageNum % 100 - 5].SetStage(activeImage);
                         mStageIconList[stageNum % 100 - 5].SetBottomArrow();
                     }
-                    if (!mStageIconList[stageNum % 100 + 1].GetClear(wordIndex, stageNum + 1))
+                    if (!mStageIconList[stageNum % 100 + 1].GetClear(levelNum, stageNum + 1))
                     {
                         mStageIconList[stageNum % 100 + 1].SetStage(activeImage);
                         mStageIconList[stageNum % 100 + 1].SetLeftArrow();
@@ -92,12 +92,12 @@ public class StageSelectManager : MonoBehaviour {
                 }
                 else if (stageNum % 100 == 0)
                 {
-                    if (!mStageIconList[stageNum % 100 + 1].GetClear(wordIndex, stageNum + 1))
+                    if (!mStageIconList[stageNum % 100 + 1].GetClear(levelNum, stageNum + 1))
                     {
                         mStageIconList[stageNum % 100 + 1].SetStage(activeImage);
                         mStageIconList[stageNum % 100 + 1].SetLeftArrow();
                     }
-                    if (!mStageIconList[stageNum % 100 + 5].GetClear(wordIndex, stageNum + 5))
+                    if (!mStageIconList[stageNum % 100 + 5].GetClear(levelNum, stageNum + 5))
                     {
                         mStageIconList[stageNum % 100 + 5].SetStage(activeImage);
                         mStageIconList[stageNum % 100 + 5].SetTopArrow();
@@ -105,12 +105,12 @@ public class StageSelectManager : MonoBehaviour {
                 }
                 else if (stageNum % 100 == 4)
                 {
-                    if (!mStageIconList[stageNum % 100 - 1].GetClear(wordIndex, stageNum - 1))
+                    if (!mStageIconList[stageNum % 100 - 1].GetClear(levelNum, stageNum - 1))
                     {
                         mStageIconList[stageNum % 100 - 1].SetStage(activeImage);
                         mStageIconList[stageNum % 100 - 1].SetRightArrow();
                     }
-                    if (!mStageIconList[stageNum % 100 + 5].GetClear(wordIndex, stageNum + 5))
+                    if (!mStageIconList[stageNum % 100 + 5].GetClear(levelNum, stageNum + 5))
                     {
                         mStageIconList[stageNum % 100 + 5].SetStage(activeImage);
                         mStageIconList[stageNum % 100 + 5].SetTopArrow();
@@ -118,12 +118,12 @@ public class StageSelectManager : MonoBehaviour {
                 }
                 else if (stageNum % 100 == mStageIconList.Length - 5)
                 {
-                    if (!mStageIconList[stageNum % 100 + 1].GetClear(wordIndex, stageNum + 1))
+                    if (!mStageIconList[stageNum % 100 + 1].GetClear(levelNum, stageNum + 1))
                     {
                         mStageIconList[stageNum % 100 + 1].SetStage(activeImage);
                         mStageIconList[stageNum % 100 + 1].SetLeftArrow();
                     }
-                    if (!mStageIconList[stageNum % 100 - 5].GetClear(wordIndex, stageNum - 5))
+                    if (!mStageIconList[stageNum % 100 - 5].GetClear(levelNum, stageNum - 5))
                     {
                         mStageIconList[stageNum % 100 - 5].SetStage(activeImage);
                         mStageIconList[stageNum % 100 - 5].SetBottomArrow();
@@ -131,12 +131,12 @@ public class StageSelectManager : MonoBehaviour {
                 }
                 else if (stageNum % 100 == mStageIconList.Length - 1)
                 {
-                    if (!mStageIconList[stageNum % 100 - 1].GetClear(wordIndex, stageNum - 1))
+                    if (!mStageIconList[stageNum % 100 - 1].GetClear(levelNum, stageNum - 1))
                     {
                         mStageIconList[stageNum % 100 - 1].SetStage(activeImage);
                         mStageIconList[stageNum % 100 - 1].SetRightArrow();
                     }
-                    if (!mStageIconList[stageNum % 100 - 5].GetClear(wordIndex, stageNum - 5))
+                    if (!mStageIconList[stageNum % 100 - 5].GetClear(levelNum, stageNum - 5))
                     {
                         mStageIconList[stageNum % 100 - 5].SetStage(activeImage);
                         mStageIconList[stageNum % 100 - 5].SetBottomArrow();
@@ -144,17 +144,17 @@ public class StageSelectManager : MonoBehaviour {
                 }
                 else if (stageNum % 100 % 5 == 0)
                 {
-                    if (!mStageIconList[stageNum % 100 + 1].GetClear(wordIndex, stageNum + 1))
+                    if (!mStageIconList[stageNum % 100 + 1].GetClear(levelNum, stageNum + 1))
                     {
                         mStageIconList[stageNum % 100 + 1].SetStage(activeImage);
                         mStageIconList[stageNum % 100 + 1].SetLeftArrow();
                     }
-                    if (!mStageIconList[stageNum % 100 + 5].GetClear(wordIndex, stageNum + 5))
+                    if (!mStageIconList[stageNum % 100 + 5].GetClear(levelNum, stageNum + 5))
                     {
                         mStageIconList[stageNum % 100 + 5].SetStage(activeImage);
                         mStageIconList[stageNum % 100 + 5].SetTopArrow();
                     }
-                    if (!mStageIconList[stageNum % 100 - 5].GetClear(wordIndex, stageNum - 5))
+                    if (!mStageIconList[stageNum % 100 - 5].GetClear(levelNum, stageNum - 5))
                     {
                         mStageIconList[stageNum % 100 - 5].SetStage(activeImage);
                         mStageIconList[stageNum % 100 - 5].SetBottomArrow();
@@ -162,17 +162,17 @@ public class StageSelectManager : MonoBehaviour {
                 }
                 else if (stageNum % 100 == 0 || (stageNum % 100 + 1) % 5 == 0)
                 {
-                    if (!mStageIconList[stageNum % 100 - 1].GetClear(wordIndex, stageNum - 1))
+                    if (!mStageIconList[stageNum % 100 - 1].GetClear(levelNum, stageNum - 1))
                     {
                         mStageIconList[stageNum % 100 - 1].SetStage(activeImage);
                         mStageIconList[stageNum % 100 - 1].SetRightArrow();
                     }
-                    if (!mStageIconList[stageNum % 100 + 5].GetClear(wordIndex, stageNum + 5))
+                    if (!mStageIconList[stageNum % 100 + 5].GetClear(levelNum, stageNum + 5))
                     {
                         mStageIconList[stageNum % 100 + 5].SetStage(activeImage);
                         mStageIconList[stageNum % 100 + 5].SetTopArrow();
                     }
-                    if (!mStageIconList[stageNum % 100 - 5].GetClear(wordIndex, stageNum - 5))
+                    if (!mStageIconList[stageNum % 100 - 5].GetClear(levelNum, stageNum - 5))
                     {
                         mStageIconList[stageNum % 100 - 5].SetStage(activeImage);
                         mStageIconList[stageNum % 100 - 5].SetBottomArrow();
@@ -180,22 +180,22 @@ public class StageSelectManager : MonoBehaviour {
                 }
                 else
                 {
-                    if (!mStageIconList[stageNum % 100 + 1].GetClear(wordIndex, stageNum + 1))
+                    if (!mStageIconList[stageNum % 100 + 1].GetClear(levelNum, stageNum + 1))
                     {
                         mStageIconList[stageNum % 100 + 1].SetStage(activeImage);
                         mStageIconList[stageNum % 100 + 1].SetLeftArrow();
                     }
-                    if (!mStageIconList[stageNum % 100 - 1].GetClear(wordIndex, stageNum - 1))
+                    if (!mStageIconList[stageNum % 100 - 1].GetClear(levelNum, stageNum - 1))
                     {
                         mStageIconList[stageNum % 100 - 1].SetStage(activeImage);
                         mStageIconList[stageNum % 100 - 1].SetRightArrow();
                     }
-                    if (!mStageIconList[stageNum % 100 + 5].GetClear(wordIndex, stageNum + 5))
+                    if (!mStageIconList[stageNum % 100 + 5].GetClear(levelNum, stageNum + 5))
                     {
                         mStageIconList[stageNum % 100 + 5].SetStage(activeImage);
                         mStageIconList[stageNum % 100 + 5].SetTopArrow();
                     }
-                    if (!mStageIconList[stageNum % 100 - 5].GetClear(wordIndex, stageNum - 5))
+                    if (!mStageIconList[stageNum % 100 - 5].GetClear(levelNum, stageNum - 5))
                     {
                         mStageIconList[stageNum % 100 - 5].SetStage(activeImage);
                         mStageIconList[stageNum % 100 - 5].SetBottomArrow();

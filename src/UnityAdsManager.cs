@@ -13,7 +13,7 @@ public class UnityAdsManager : SingletonBase<UnityAdsManager> {
     public string AndroidID = "YOUR_ANDROID_GAME_ID";
     public string AppleID = "YOUR_IOS_GAME_ID";
 
-    private ShowOptions showport = new ShowOptions();
+    private ShowOptions mShowOptions = new ShowOptions();
 
     private bool mRewarding;
 
@@ -21,7 +21,7 @@ public class UnityAdsManager : SingletonBase<UnityAdsManager> {
     {
         Advertisement.Initialize(AndroidID, true);
         Advertisement.debugMode = false;
-        showport.resultCallback = OnAdsShowResultCallBack;
+        mShowOptions.resultCallback = OnAdsShowResultCallBack;
     }
 
     public void ShowAds(KindAds _kindAds)
@@ -31,7 +31,7 @@ public class UnityAdsManager : SingletonBase<UnityAdsManager> {
         {
             if (Advertisement.isInitialized)
             {
-                Advertisement.Show("rewardedVideo", showport);
+                Advertisement.Show("rewardedVideo", mShowOptions);
             }
         }
         else
