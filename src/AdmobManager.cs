@@ -161,12 +161,9 @@ public class AdmobManager : SingletonBase<AdmobManager>
 
     public void HandleRewardBasedVideoRewarded(object sender, Reward args)
     {
-        string type = args.Type;
-        double amount = args.Amount;
-
         // mRewardCheck is set only by ShowReward just before Show. Clearing it here grants one
         // reward per showing and ignores reward events with no preceding ShowReward.
-        if(mRewardCheck == true)
+        if(mRewardCheck)
         {
             mRewardCheck = false;
 

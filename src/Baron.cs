@@ -226,16 +226,16 @@ public class Baron : Monster
 		case OhGongSKill.FeverFire: 
 			// Fever skills deal a fixed share of max HP, e.g. hp 1000 gives 300, 200 or 100
 			// damage.
-			mCurrentHp -= (int)((float)data.hp * (0.3f));
-			HpBarAndDamageFont((int)((float)data.hp * (0.3f)), 10, true);
+			mCurrentHp -= (int)(data.hp * 0.3f);
+			HpBarAndDamageFont((int)(data.hp * 0.3f), 10, true);
 			break;
 		case OhGongSKill.FeverLighting:
-			mCurrentHp -= (int)((float)data.hp * (0.2f));
-			HpBarAndDamageFont((int)((float)data.hp * (0.2f)), 10, true);
+			mCurrentHp -= (int)(data.hp * 0.2f);
+			HpBarAndDamageFont((int)(data.hp * 0.2f), 10, true);
 			break;
 		case OhGongSKill.FeverSword:
-			mCurrentHp -= (int)((float)data.hp * (0.1f));
-			HpBarAndDamageFont((int)((float)data.hp * (0.1f)), 10, true);
+			mCurrentHp -= (int)(data.hp * 0.1f);
+			HpBarAndDamageFont((int)(data.hp * 0.1f), 10, true);
 			break;
 		}
 
@@ -271,7 +271,7 @@ public class Baron : Monster
 		Vector3 _pos = mPlayer.transform.position;
 		mDotSkillobj.transform.position = new Vector3(_pos.x, _pos.y + 0.83f, _pos.z + 0.05f);
 		Destroy(mDotSkillobj, _destroyTime);
-		// Damage per tick grows with mAddPower; 40 and 0.5 go to DotDamage unnamed.
+		// Damage per tick grows with mAddPower; at most 40 ticks, one every 0.5 s.
 		mPlayer.DotDamage(18 + mAddPower, 40, 0.5f);
 	}
 }

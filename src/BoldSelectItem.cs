@@ -50,11 +50,11 @@ public class BoldSelectItem : MonoBehaviour
             itemViewer.sprite = SingletonBase<DataManager>.Instance.itemManager.list[itemNum];
             if(SingletonBase<DataManager>.Instance.phoneLanguage == PhoneLanguage.Korea)
             {
-                itemNameText.text = System.Convert.ToString(tempAttri.name);
+                itemNameText.text = tempAttri.name;
             }
             else
             {
-                itemNameText.text = System.Convert.ToString(tempAttri.name_eng);
+                itemNameText.text = tempAttri.name_eng;
             }
             hpNumtext.text = System.Convert.ToString(tempAttri.hp);
             timeNumtext.text = System.Convert.ToString(tempAttri.time);

@@ -30,7 +30,7 @@ public class DamageBillBoard : MonoBehaviour
         // font.
         damage.fontSize = damage.fontSize + _addFontSize;
 
-        // Mostly upward push: X drift is between -0.7 and 0.7 of the up part, and the magnitude is
+        // Mostly upward push: X drift is between -0.7 and 0.7 of the up part, and the up part is
         // between 100 and 275.
         Vector2 _dirVec = new Vector2(UnityEngine.Random.Range(-0.7f, 0.7f), 1) * UnityEngine.Random.Range(100f, 275f);
 

@@ -98,7 +98,7 @@ public class DataManager : SingletonBase<DataManager>
     /// </summary>
     private void InitManager()
     {
-        // Every manager below except the ad and play managers is read from this object; if it is
+        // Every manager below except the AdMob and play managers is read from this object; if it is
         // missing, those lookups throw.
         GameObject _worldSetting = GameObject.FindGameObjectWithTag("WorldSetting");
 

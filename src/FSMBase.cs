@@ -31,7 +31,7 @@ public class FSMBase : MonoBehaviour
 		}
 	}
 
-    public virtual System.Collections.IEnumerator Idle()
+    public virtual IEnumerator Idle()
     {
         while (mState == CharacterState.Idle)
         {

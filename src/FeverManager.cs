@@ -30,7 +30,7 @@ public class FeverManager : MonoBehaviour
     private bool mAttackAble;
     private float mFadeTime = 1f;
     /// <summary>
-    /// Seconds of icon cycling before the result is chosen.
+    /// Seconds of icon cycling before the chosen result is shown.
     /// </summary>
     private float mTimer = 1.5f;
 
@@ -85,7 +85,7 @@ public class FeverManager : MonoBehaviour
     {
         // The result is chosen before cycling starts; the icon cycling is only for show.
         int _selectFever = UnityEngine.Random.Range(0, feverIconList.Count);
-        int _num = 0;
+        int _iconIndex = 0;
         mSelectFerver = true;
         mAttackAble = false;
 
@@ -100,11 +100,11 @@ public class FeverManager : MonoBehaviour
         // 3, then clear at 3.5.
         for (int i = 0; i < _brightSecond; i++)
         {
-            Invoke("SetZeroColor", ((float)i + 0.5f));
-            Invoke("SetWhiteColor", ((float)i + 1f));
+            Invoke("SetZeroColor", i + 0.5f);
+            Invoke("SetWhiteColor", i + 1f);
         }
 
-        Invoke("SetZeroColor", ((float)_brightSecond + 0.5f));
+        Invoke("SetZeroColor", _brightSecond + 0.5f);
 
         selectFeverImg.GetComponent<Transform>().DOScale(1f, 0.5f).SetEase(Ease.InOutElastic);
         backGround.GetComponent<Transform>().DOScale(1f, 0.5f).SetEase(Ease.InOutElastic);
@@ -118,14 +118,14 @@ public class FeverManager : MonoBehaviour
         {
             yield return null;
 
-            if (_num < feverIconList.Count - 1)
+            if (_iconIndex < feverIconList.Count - 1)
             {
-                selectFeverImg.sprite = feverIconList[++_num];
+                selectFeverImg.sprite = feverIconList[++_iconIndex];
             }
             else
             {
-                _num = 0;
-                selectFeverImg.sprite = feverIconList[_num];
+                _iconIndex = 0;
+                selectFeverImg.sprite = feverIconList[_iconIndex];
             }
         }
 
@@ -171,9 +171,9 @@ public class FeverManager : MonoBehaviour
             case FeverID.Lighting:
                 {
                     GameObject _skill = Instantiate(feverSkillList[0]) as GameObject;
-                    Vector3 _playerPos = SingletonBase<DataManager>.Instance.playStateManager.leftSpawnPoint.position;
+                    Vector3 _spawnPos = SingletonBase<DataManager>.Instance.playStateManager.leftSpawnPoint.position;
 
-                    _skill.transform.position = new Vector3(_playerPos.x, _playerPos.y + 2.2f, -0.1f);
+                    _skill.transform.position = new Vector3(_spawnPos.x, _spawnPos.y + 2.2f, -0.1f);
                     break;
                 }
             case FeverID.Sword:
@@ -208,15 +208,15 @@ public class FeverManager : MonoBehaviour
 
     void FeverSwordEffect(float _distroyTime, float _xPos)
     {
-        GameObject _objLeft = Instantiate(feverSkillList[1]) as GameObject;
+        GameObject _objRight = Instantiate(feverSkillList[1]) as GameObject;
         // Pairs are placed at the same offset either side of this manager's position, at 1, 2 and
         // 3 units.
-        _objLeft.transform.position = new Vector3(transform.position.x + _xPos, transform.position.y + 3f, transform.position.z - 0.01f);
-        Destroy(_objLeft, _distroyTime);
-
-        GameObject _objRight = Instantiate(feverSkillList[1]) as GameObject;
-        _objRight.transform.position = new Vector3(transform.position.x - _xPos, transform.position.y + 3f, transform.position.z - 0.1f);
+        _objRight.transform.position = new Vector3(transform.position.x + _xPos, transform.position.y + 3f, transform.position.z - 0.01f);
         Destroy(_objRight, _distroyTime);
+
+        GameObject _objLeft = Instantiate(feverSkillList[1]) as GameObject;
+        _objLeft.transform.position = new Vector3(transform.position.x - _xPos, transform.position.y + 3f, transform.position.z - 0.1f);
+        Destroy(_objLeft, _distroyTime);
     }
 
     void SelectFever()

@@ -69,8 +69,8 @@ public class Monster : FSMBase
         // this base.
         mSpeed = mBaseSpeed = Random.Range(data.run_min, data.run_max) / 5f; // 몬스터 데이터 초기화
         mSlowSpeed = mBaseSpeed / 2f;
-        // The state is forced to Move after SelectRandomAttackType, so the random pick only counts
-        // for later attacks.
+        // The state is forced to Move after SelectRandomAttackType, so its pick is lost here; the
+        // call still draws from Random before the speed roll above it.
         mState = CharacterState.Move;
         SelectAni(); // 몬스터 ani 초기화
         SetLookDirection(false); // 몬스터 방향 초기화
@@ -412,12 +412,12 @@ public class Monster : FSMBase
             case OhGongSKill.FeverLighting: // 몬스터 3/4 체력 닳음
                 // Percentage hits use data.hp, the boosted max hp; with hp 200, FeverLighting
                 // deals 150.
-                mCurrentHp -= (int)(this.data.hp * 0.75f);
-                HpBarAndDamageFont((int)(this.data.hp * 0.75f));
+                mCurrentHp -= (int)(data.hp * 0.75f);
+                HpBarAndDamageFont((int)(data.hp * 0.75f));
                 break;
             case OhGongSKill.FeverSword: // 몬스터 1/2 체력 닳음
-                mCurrentHp -= (int)(this.data.hp * 0.5f);
-                HpBarAndDamageFont((int)(this.data.hp * 0.5f));
+                mCurrentHp -= (int)(data.hp * 0.5f);
+                HpBarAndDamageFont((int)(data.hp * 0.5f));
                 break;
         }
         
@@ -428,7 +428,7 @@ public class Monster : FSMBase
         }
         else if(_OhGongSKill == OhGongSKill.CirticalAttack)
         {
-            if (mDir == true)
+            if (mDir)
             {
                 transform.DOJump(new Vector3(3.4f, transform.position.y, transform.position.z), 0.21f, 1, 0.8f).SetEase(Ease.OutQuint);
             }

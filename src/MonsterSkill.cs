@@ -101,11 +101,11 @@ public class MonsterSkill : MonoBehaviour
 
     public bool DistPointToPointY(Vector3 _pos1, Vector3 _pos2, float _dist)
     {
-        return ((_pos1.x - _pos2.x) * (_pos1.x - _pos2.x) + (_pos1.y - _pos2.y) * (_pos1.y - _pos2.y) < _dist * _dist ? true : false);
+        return ((_pos1.x - _pos2.x) * (_pos1.x - _pos2.x) + (_pos1.y - _pos2.y) * (_pos1.y - _pos2.y) < _dist * _dist);
     }
 
     public bool DistPointToPointX(Vector3 _pos1, Vector3 _pos2, float _dist)
     {
-        return ((_pos1.x - _pos2.x) * (_pos1.x - _pos2.x) + (_pos1.z - _pos2.z) * (_pos1.z - _pos2.z) < _dist * _dist ? true : false);
+        return ((_pos1.x - _pos2.x) * (_pos1.x - _pos2.x) + (_pos1.z - _pos2.z) * (_pos1.z - _pos2.z) < _dist * _dist);
     }
 }

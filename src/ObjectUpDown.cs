@@ -12,7 +12,7 @@ public class ObjectUpDown : MonoBehaviour
 
     System.Collections.IEnumerator MoveYPos() // 오브젝트 상하 이동
     {
-        float mCalWave = 0f;
+        float elapsed = 0f;
         while (true)
         {
             yield return null;
@@ -20,10 +20,9 @@ public class ObjectUpDown : MonoBehaviour
             // Skipped while paused so the phase does not drift.
             if (Time.deltaTime != 0)
             {
-                mCalWave += Time.deltaTime;
-                // Pow(1, t) is always 1, so this is sin(4t): a period of about 1.57 s with a step
-                // of at most 0.01 per frame.
-                float waveValue = Mathf.Sin(mCalWave * 4 * Mathf.Pow(1f, mCalWave));
+                elapsed += Time.deltaTime;
+                // sin(4t): a period of about 1.57 s with a step of at most 0.01 per frame.
+                float waveValue = Mathf.Sin(elapsed * 4);
                 transform.position = new Vector3(transform.position.x, transform.position.y + waveValue / 100, transform.position.z);
             }
         }

@@ -407,9 +407,8 @@ public class PlayStateManager : MonoBehaviour
 			FailReward();
 		}
 
-		// bossStage for the next scene is set from itemStage of the current stage index; value 2
-		// marks a boss stage.
-		if(SingletonBase<DataManager>.Instance.itemStage[SingletonBase<DataManager>.Instance.currentStage] == 2)
+		// bossStage for the next scene is set from itemStage of the current stage index.
+		if(SingletonBase<DataManager>.Instance.itemStage[SingletonBase<DataManager>.Instance.currentStage] == (int)SpecialStage.Boss)
 		{
 			SingletonBase<DataManager>.Instance.bossStage = true;
 		}
@@ -451,7 +450,7 @@ public class PlayStateManager : MonoBehaviour
 			FailReward();
 		}
 
-		if(SingletonBase<DataManager>.Instance.itemStage[SingletonBase<DataManager>.Instance.currentStage] == 2)
+		if(SingletonBase<DataManager>.Instance.itemStage[SingletonBase<DataManager>.Instance.currentStage] == (int)SpecialStage.Boss)
 		{
 			SingletonBase<DataManager>.Instance.bossStage = true;
 		}
@@ -476,7 +475,7 @@ public class PlayStateManager : MonoBehaviour
 			{
 				SingletonBase<DataManager>.Instance.currentStage++;	
 			}			
-			SingletonBase<DataManager>.Instance.bossStage = SingletonBase<DataManager>.Instance.itemStage[SingletonBase<DataManager>.Instance.currentStage] == 2;
+			SingletonBase<DataManager>.Instance.bossStage = SingletonBase<DataManager>.Instance.itemStage[SingletonBase<DataManager>.Instance.currentStage] == (int)SpecialStage.Boss;
  		}
 
 		// screenshot이 있을까?
@@ -638,7 +637,7 @@ public class PlayStateManager : MonoBehaviour
 	{
 		// 아이템 스테이지 1번인 경우는 50%의 확률로 아이템 획득
 		// 아이템 스테이지 2번 보스일 경우 무조건 아이템 획득
-		if(data.getItem == 1 || data.getItem == 2)
+		if(data.getItem == (int)SpecialStage.Item || data.getItem == (int)SpecialStage.Boss)
 		{
 			if(SingletonBase<DataManager>.Instance.bossStage)
 				ShowGetItem();
@@ -1065,7 +1064,7 @@ public class PlayStateManager : MonoBehaviour
 	/// <param name="_num">스테이지 넘버</param>
 	void LoadMap(int _num)
 	{
-		// Floor ranges pick the backdrop: ≤100, 101–250, 251–550, 551–999. Indexes above 999 turn
+		// Stage index ranges pick the backdrop: ≤100, 101–250, 251–550, 551–999. Indexes above 999 turn
 		// on no map.
 		if(_num <= 100)
 		{

@@ -244,20 +244,20 @@ public class Player : FSMBase
     /// The arrow moves 4 units per second toward _dir (true means right) as long as mShootAble
     /// stays true. All arrows stop together when StopSkill5Arrow clears the flag.
     /// </summary>
-    IEnumerator ShootSkill5Arrow(GameObject _obj, bool _dir)
+    IEnumerator ShootSkill5Arrow(GameObject _arrow, bool _dir)
     {
         float speed = 4f;
-        _obj.SetActive(true);
+        _arrow.SetActive(true);
         while(mShootAble)
         {
             yield return null;
             if (_dir)
-                _obj.transform.position = new Vector3(_obj.transform.position.x + speed * Time.deltaTime, _obj.transform.position.y, _obj.transform.position.z);
+                _arrow.transform.position = new Vector3(_arrow.transform.position.x + speed * Time.deltaTime, _arrow.transform.position.y, _arrow.transform.position.z);
             else
-                _obj.transform.position = new Vector3(_obj.transform.position.x - speed * Time.deltaTime, _obj.transform.position.y, _obj.transform.position.z);
+                _arrow.transform.position = new Vector3(_arrow.transform.position.x - speed * Time.deltaTime, _arrow.transform.position.y, _arrow.transform.position.z);
         }
 
-        _obj.SetActive(false);
+        _arrow.SetActive(false);
     }
 
     /// <summary>
@@ -912,7 +912,7 @@ public class Player : FSMBase
         skillEffect.SetActive(false);
         if (!_rightDir)
         {
-            skillEffect.transform.rotation = new Quaternion(0, 0, 0, 1);
+            skillEffect.transform.rotation = Quaternion.identity;
         }
         return skillEffect;
     }
@@ -973,7 +973,7 @@ public class Player : FSMBase
             {
                 Transform trans = lSpawnList.transform.GetChild(i);
 
-                if (DistPointToPoint(trans.transform.position, transform.position, dist))
+                if (DistPointToPoint(trans.position, transform.position, dist))
                 {
                     if (mState == CharacterState.Attack1)
                     {

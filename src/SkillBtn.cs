@@ -126,7 +126,7 @@ public class SkillBtn : MonoBehaviour
         }
         else if (btnName == "Skill5")
         {
-            yield return new WaitForSeconds(3.0f);
+            yield return new WaitForSeconds(SingletonBase<DataManager>.Instance.playStateManager.player.skiil5Time);
         }
 
 

@@ -20,7 +20,7 @@ public class SoundPlay : MonoBehaviour
 	{
 		if (Sound != null)	//사운드 정보가 존재할 때
 		{
-			audioPlayer = this.gameObject.AddComponent<AudioSource>();//자동으로 재생기 생성
+			audioPlayer = gameObject.AddComponent<AudioSource>();//자동으로 재생기 생성
 
 			audioPlayer.playOnAwake = AwakePlay;//게임 시작할 때 재생하는지
 

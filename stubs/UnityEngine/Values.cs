@@ -87,7 +87,6 @@ namespace UnityEngine
 
     public static class Mathf
     {
-        public static float Pow(float _f, float _p) { return (float)Math.Pow(_f, _p); }
         public static float Sin(float _f) { return (float)Math.Sin(_f); }
         public static float Clamp01(float _f) { return Math.Max(0f, Math.Min(1f, _f)); }
     }
