@@ -8,8 +8,8 @@ using System.Collections;
 public class Panteon : Monster
 {
     /// <summary>
-    /// Counts Attack1 ends; once it reaches 1, only the one repeat already queued plays Attack1, then
-    /// only Attack2.
+    /// Counts Attack1 ends; once it reaches 1, only the one repeat already queued plays Attack1,
+    /// then only Attack2.
     /// </summary>
     private float mAttack1Count;
     private float mThrowSpeed = 5.2f;

@@ -1064,8 +1064,8 @@ public class PlayStateManager : MonoBehaviour
 	/// <param name="_num">스테이지 넘버</param>
 	void LoadMap(int _num)
 	{
-		// Stage index ranges pick the backdrop: ≤100, 101–250, 251–550, 551–999. Indexes above 999 turn
-		// on no map.
+		// Stage index ranges pick the backdrop: ≤100, 101–250, 251–550, 551–999. Indexes above
+		// 999 turn on no map.
 		if(_num <= 100)
 		{
 			map[0].SetActive(true);
